@@ -120,3 +120,20 @@ enum GameDataKey
 	IsExchangeCode4,
     IsExchangeCode5
 }	
+
+/// <summary>
+/// Saved key/value store on PlayerPrefs; a bool is kept as the int 1 or 0. Values are written to
+/// storage by Flush (or when the player quits).
+/// </summary>
+public static class GameData
+{
+	public static bool GetBool(string key, bool defaultValue = false) { return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0; }
+	public static void SetBool(string key, bool value) { PlayerPrefs.SetInt(key, value ? 1 : 0); }
+	public static int GetInt(string key, int defaultValue = 0) { return PlayerPrefs.GetInt(key, defaultValue); }
+	public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+	public static string GetString(string key, string defaultValue = "") { return PlayerPrefs.GetString(key, defaultValue); }
+	public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
+
+	/// <summary>Writes every value to storage now.</summary>
+	public static void Flush() { PlayerPrefs.Save(); }
+}

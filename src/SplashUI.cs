@@ -12,6 +12,7 @@ public class SplashUI : MonoBehaviour {
 	void Awake()
 	{
 		if(Config.gameFirstLoad){
+			Config.currentMode = SceneMode.LogoMode;
 			startTime = Time.time;
 			desc = gameObject.transform.FindChild("Label").GetComponent<UILabel>();
 		}else{
@@ -46,6 +47,7 @@ public class SplashUI : MonoBehaviour {
 			}else{
 				gameObject.SetActive(false);
 				Config.currentMode = SceneMode.HomePageMode;
+				Config.gameFirstLoad = false;
 			}
 		}
 	}

@@ -1,0 +1,19 @@
+using UnityEngine;
+/// <summary>
+/// One boss of the black list, as DataManger.GetBossData reads it from BlackListConfig.
+/// </summary>
+public class BossModel
+{
+	public BossModel() {
+	}
+
+	public string boss_name { get; set; }
+	public string boss_cnName { get; set; }
+	public int boss_gold { get; set; }
+	public int boss_reward { get; set; }
+	public int boss_reGold { get; set; }
+	public int boss_winReward { get; set; }
+	public int boss_distance { get; set; }
+	public string boss_icon { get; set; }
+	public string boss_moto { get; set; }
+}
