@@ -16,8 +16,156 @@ namespace Host
         {
             Engine.RegisterScene("Loading", Loading);
             Engine.RegisterScene("HomePage", HomePage);
+            foreach (string race in new[] { "Scene1", "Scene2", "Scene3" }) Engine.RegisterScene(race, Race);
             Placeholders.ArrayCounts["RechargeUI.GoldButton"] = 5;
             Placeholders.ArrayCounts["RechargeUI.DiamondButton"] = 5;
+            Placeholders.ArrayCounts["CarManager.smallCarTextures"] = 3;
+            Placeholders.ArrayCounts["CarManager.smallCar2Textures"] = 3;
+            Placeholders.ArrayCounts["CarManager.normalCarTextures"] = 3;
+            Placeholders.ArrayCounts["CarManager.bigCarTextures"] = 3;
+            Placeholders.ArrayCounts["PlaySceneUI.speed_Bg"] = 26;
+            Prefabs();
+        }
+
+        /// <summary>Scene1 to Scene3 hold the same objects; RoadManager.roadIndex picks the road set.</summary>
+        static void Race()
+        {
+            Root("MotoManager", "MotoManager", typeof(MotoManager));
+            Root("RoadManager", "RoadManager", typeof(RoadManager));
+            CarManager cars = Root("CarManager", "CarManager", typeof(CarManager), typeof(PoliceAI)).GetComponent<CarManager>();
+            Wire(cars, "lastObj", new GameObject("lastObj"));
+            Root("BossManager", "BossManager", typeof(BossManager));
+            Root("GoldManager", "GoldManager", typeof(GoldManager), typeof(ItemManager));
+            Root("Main Camera", "MainCamera", typeof(Camera), typeof(CameraFollow));
+            Root("SoundEffect", "SoundEffect", typeof(SoundEffect));
+            Root("Rewards", "Rewards", typeof(RewardManger));
+            Root("GameTips", "GameTips", typeof(GameTipsManager), typeof(DialogUI)).transform.GetChild(0).gameObject.SetActive(false);
+            Root("Gift", "Gift");
+            Root("StaticGen", "Untagged", typeof(StaticGen));
+            Root("PaymentCallback", "Untagged", typeof(PaymentCallBack));
+            PlaySceneUI play = Root("UI Root", "GamePlayUI", typeof(PlaySceneUI)).GetComponent<PlaySceneUI>();
+            Field(play, "help", "Untagged", typeof(HelpUI));
+            Field(play, "challengeHelp", "Untagged", typeof(ChallengeHelpUI));
+            foreach (GameObject hidden in new[] { play.help, play.challengeHelp, play.dialog_scene, play.goldPackage, play.gameover_panel, play.challenge_gameOver, play.stop_Bg, play.gift })
+                hidden.SetActive(false);
+        }
+
+        /// <summary>What each prefab the game loads carries: tags, scripts, and the children the code reaches by name or index.</summary>
+        static void Prefabs()
+        {
+            for (int i = 1; i <= 10; i++)
+                Resources.RegisterPrefab(i < 10 ? "Motor/ManLeadAndMoto" + i : "Motor/WomanLeadAndMoto9", moto =>
+                {
+                    Set(moto, "MotorControl", typeof(MotoControl));
+                    Trigger(Child(moto, "FrontHit", typeof(FrontHit)));
+                    Trigger(Child(moto, "BackHit", typeof(BackHit)));
+                    Trigger(Child(moto, "LeftHit", typeof(LeftHit)));
+                    Trigger(Child(moto, "RightHit", typeof(RightHit)));
+                });
+            Type[] bossSkills = { null, typeof(Boss2Skill), typeof(Boss3Skill), typeof(Boss4Skill), typeof(Boss5Skill) };
+            for (int i = 1; i <= 5; i++)
+            {
+                Type skill = bossSkills[i - 1];
+                Resources.RegisterPrefab("Motor/BossAndMoto" + i, boss =>
+                {
+                    Set(boss, "BossAI", skill == null ? new Type[0] : new[] { skill });
+                    Trigger(Child(boss, "BossTopTrigger"));
+                    Trigger(Child(boss, "BossLeftTrigger", typeof(BossLeftTrigger)));
+                    Trigger(Child(boss, "BossRightTrigger", typeof(BossRightTrigger)));
+                });
+            }
+            foreach (string car in new[] { "smallCar", "smallCar2", "middleCar", "bigCar", "TaxiCar", "Bus", "Copcar", "ArmoredCar" })
+                Resources.RegisterPrefab("Cars/" + car, root =>
+                {
+                    // Cars face the player (yaw 180), as the traffic AI steers them; child 0 is the burning effect.
+                    Set(root, "Car");
+                    root.transform.localRotation = Quaternion.Euler(0, 180, 0);
+                    Child(root, "Burning").SetActive(false);
+                    if (car == "TaxiCar")
+                    {
+                        Trigger(Child(root, "TaxiLeftTrigger", typeof(TaxiLeftTrigger)));
+                        Trigger(Child(root, "TaxiRightTrigger", typeof(TaxiRightTrigger)));
+                        Trigger(Child(root, "TaxiTopTrigger", typeof(TaxiTopTrigger)));
+                    }
+                    if (car == "Bus") Trigger(Child(root, "BusTopTrigger", typeof(BusTopTrigger)));
+                    if (car == "Copcar") Trigger(Child(root, "Copcar", typeof(PoliceTrigger)));
+                    if (car == "ArmoredCar")
+                    {
+                        Trigger(Child(root, "YunChaoTrigger", typeof(YunChaoTrigger)));
+                        Trigger(Child(root, "PaotaiTrigger", typeof(PaotaiTrigger)));
+                    }
+                });
+            for (int i = 1; i <= 5; i++)
+                Resources.RegisterPrefab("PolicecObstacle/PolicecObstacle" + i, block =>
+                {
+                    Child(block, "Burning").SetActive(false);
+                    Child(block, "Debris").AddComponent<Rigidbody>();
+                    Child(block, "luzhang", typeof(PolicecObstacleTrigger));
+                });
+            Resources.RegisterPrefab("PolicecObstacle/PoliceObstacleExit", exit => Trigger(Set(exit, "Untagged", typeof(PoliceExit))));
+            foreach (string road in new[] { "Road1/Scene1_Bridge", "Road1/Scene1_Hill", "Road1/Scene1_City", "Road1/Scene1_Grass",
+                "Road2/Scene2_Dust", "Road2/Scene2_Golden", "Road2/Scene2_City", "Road2/Scene2_Clay",
+                "Road3/Scene3_Canyon", "Road3/Scene3_City", "Road3/Scene3_Cliff", "Road3/Scene3_Town" })
+                Resources.RegisterPrefab("Road/" + road, segment =>
+                {
+                    Trigger(Child(segment, "MoveRoad", typeof(MoveRoad)));
+                    Child(segment, "left");
+                    Child(segment, "right");
+                });
+            for (int i = 1; i <= 5; i++)
+                Resources.RegisterPrefab("Road/SpeedUp/SpeedUp" + i, pad => Trigger(Child(pad, "SpeedUp", typeof(SpeedUp))));
+            Resources.RegisterPrefab("Road/MagicRoad", magic =>
+            {
+                var groups = new GameObject[5];
+                for (int i = 1; i <= 5; i++)
+                {
+                    GameObject way = Child(magic, "MagicWay" + i);
+                    groups[i - 1] = Child(way, "GoldGroup" + i);
+                    groups[i - 1].SetActive(i <= 2);
+                    for (int c = 0; c < 3; c++) Trigger(Child(groups[i - 1], "Coin" + c, typeof(GoldRotation)));
+                    Trigger(Child(way, "MoveGold", typeof(MoveGold))).GetComponent<MoveGold>().goldGroups = groups;
+                }
+                Trigger(Child(magic, "MagicExit", typeof(MagicExit)));
+            });
+            Resources.RegisterPrefab("Item/Coins", coin => Trigger(Set(coin, "Coins", typeof(GoldRotation))));
+            Resources.RegisterPrefab("Item/Package", package => Trigger(Set(package, "Untagged", typeof(PackageTrigger))));
+            Resources.RegisterPrefab("Item/Package_yellow", package => Trigger(Set(package, "Untagged", typeof(GiftTrigger))));
+            Resources.RegisterPrefab("Item/daodan", missile =>
+            {
+                Trigger(Set(missile, "Daodan", typeof(Daodan)));
+                missile.AddComponent<Rigidbody>();
+                missile.AddComponent<ParticleEmitter>();
+            });
+            Resources.RegisterPrefab("Item/baozha", blast => blast.AddComponent<Baozha>());
+            Resources.RegisterPrefab("Item/Finish", finish => Trigger(Set(finish, "Untagged", typeof(FinishTrigger))));
+            Resources.RegisterPrefab("Item/jiayou", station => Trigger(Set(station, "Untagged", typeof(JiaYouTrigger))));
+            Resources.RegisterPrefab("Item/Diamond", diamond => Trigger(Set(diamond, "Untagged", typeof(DiamondTrigger))));
+            Resources.RegisterPrefab("Item/Boss2/Boss2_Lieyan", fire => Set(fire, "Boss2Skill", typeof(Boss2Lieyan)).GetComponent<Collider>().enabled = false);
+            Resources.RegisterPrefab("Item/Boss2/Moto_Lieyan", fire => Set(fire, "MotoSkill", typeof(MotoLieyan)).GetComponent<Collider>().enabled = false);
+            Resources.RegisterPrefab("Item/Boss4/Boss4_Ground", ground => Trigger(Set(ground, "Boss4Skill")));
+            Resources.RegisterPrefab("Item/Boss6/Boss6", wave => Trigger(Set(wave, "Boss6Skill", typeof(Boss6Skill))));
+            Resources.RegisterPrefab("StaticObstacle/Stone", stone => Set(stone, "Untagged", typeof(StoneControl)));
+        }
+
+        /// <summary>Tag and scripts of a prefab's object.</summary>
+        static GameObject Set(GameObject go, string tag, params Type[] scripts)
+        {
+            go.tag = tag;
+            foreach (Type t in scripts) go.AddComponent(t);
+            return go;
+        }
+
+        /// <summary>A named child of a prefab, with the scripts it carries.</summary>
+        static GameObject Child(GameObject parent, string name, params Type[] scripts)
+        {
+            return Set(Placeholders.Child(parent, name), "Untagged", scripts);
+        }
+
+        /// <summary>The object's collider is a trigger.</summary>
+        static GameObject Trigger(GameObject go)
+        {
+            go.GetComponent<Collider>().isTrigger = true;
+            return go;
         }
 
         static void Loading()

@@ -65,7 +65,7 @@ namespace UnityEngine
         string tagValue = "Untagged";
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, false, Engine.building) { }
+        public GameObject(string name) : this(name, false, false) { }
 
         internal GameObject(string name, bool blank, bool asset)
         {
