@@ -208,6 +208,7 @@ namespace Host
             ChooseMotoUI chooseUI = choose.GetComponent<ChooseMotoUI>();
             Wire(chooseUI, "windowsCenter", home.windowsCenter);
             Wire(chooseUI, "configure_scene", configure);
+            Wire(chooseUI, "chooseCar", choose);
             Wire(chooseUI, "showcase", configureUI.showcase);
             Wire(chooseUI, "back", configureUI.back);
             Wire(chooseUI, "dialog", dialog);

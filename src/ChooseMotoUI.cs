@@ -477,10 +477,12 @@ public class ChooseMotoUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hides the lock panels and saves motoNum as the current bike. Nothing in this class calls it.
+	/// Once motoNum is owned, hides the lock panels and saves it as the current bike. Nothing in
+	/// this class calls it.
 	/// </summary>
 	void RefreshItemNum()
 	{				
+		if (!GameStatus.GetCurrentMotoStatus(motoNum)) return;
 		locked.SetActive(false);
 		buyCar.SetActive(false);
         GameStatus.SetCurrentMoto(motoNum);						

@@ -84,6 +84,7 @@ public class ConfigureUI : MonoBehaviour {
 												 // Restart the typewriter from the first character
 												 // for the entry description.
 												 mOffset = 0;
+												 mText = string.Empty;
 												 // The browsed track starts at the saved current
 												 // scene, and initMap enables the arrows and lock
 												 // panel to match it.

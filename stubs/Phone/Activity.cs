@@ -28,6 +28,7 @@ namespace Phone
                     return SimType;
                 case "payForUnity":
                     // args: callback object, paycode, item type, SMS permission.
+                    Engine.Log.WriteLine("[phone] SMS purchase " + args[2] + ", paycode " + args[1] + ", SMS permission " + args[3] + ": " + (paid ? "paid" : "unpaid"));
                     Answer((string)args[0], "PaymentResult", paid ? "OK" : "FAIL");
                     return null;
                 case "buyCoinsForAlipay":
