@@ -52,10 +52,17 @@ namespace Host
                     else Engine.EndContact(a, b);
                     Engine.Frame();
                     return "";
+                case "type":
+                    // The phone's keyboard: the text goes into the NGUI input, whose label shows it.
+                    GameObject input = words.Length < 3 ? null : Active(words[1]);
+                    if (input == null) return words.Length < 3 ? "usage: type NAME TEXT\n" : "no active object " + words[1] + "\n";
+                    input.GetComponent<UIInput>().value = string.Join(" ", words.Skip(2));
+                    input.transform.FindChild("Label").GetComponent<UILabel>().text = input.GetComponent<UIInput>().value;
+                    return "";
                 case "screen":
                     return Screen();
                 default:
-                    return "commands: click NAME, wait SECONDS, axis X, touch A B, leave A B, screen\n";
+                    return "commands: click NAME, wait SECONDS, axis X, touch A B, leave A B, type NAME TEXT, screen\n";
             }
         }
 

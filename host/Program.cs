@@ -6,8 +6,8 @@ namespace Host
 {
     /// <summary>
     /// The start: Host [save folder (./save)] [SIM type (0)] [random seed (1)], then one command a
-    /// line on standard input (click NAME, wait SECONDS, axis X, touch A B, leave A B, screen). End
-    /// of input or the game's Quit ends it.
+    /// line on standard input (click NAME, wait SECONDS, axis X, touch A B, leave A B, type NAME
+    /// TEXT, screen). End of input or the game's Quit ends it.
     /// </summary>
     public static class Program
     {

@@ -222,6 +222,8 @@ namespace Host
             Wire(strongthenUI, "gold", home.gold);
             Wire(strongthenUI, "achievementUI", achievement);
             Wire(home.date_scene.GetComponent<DateUI>(), "title_scene", title);
+            // DateUI answers its claim button by this name.
+            home.date_scene.GetComponent<DateUI>().receive_Button.name = "Receive_Button";
             Wire(store.GetComponent<RechargeUI>(), "title_scene", title);
 
             Root("Splash", "Untagged", typeof(SplashUI));

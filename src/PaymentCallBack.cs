@@ -116,7 +116,7 @@ public class PaymentCallBack : MonoBehaviour
             GameObject strongThenUI = GameObject.FindGameObjectWithTag("StrongThenUI");
             if (strongThenUI != null && Config.paymentItemType == PaymentItemType.Strongthen)
             {
-                if (strongThenUI.activeSelf) strongThenUI.SendMessage("upLevelAll");
+                if (strongThenUI.activeSelf && "OK".Equals(result)) strongThenUI.SendMessage("upLevelAll");
             }
             else GameObject.FindGameObjectWithTag("HomepageUI").SendMessage("RefreshItemNum");
 
