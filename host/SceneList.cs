@@ -48,6 +48,9 @@ namespace Host
             Field(play, "challengeHelp", "Untagged", typeof(ChallengeHelpUI));
             foreach (GameObject hidden in new[] { play.help, play.challengeHelp, play.dialog_scene, play.goldPackage, play.gameover_panel, play.challenge_gameOver, play.stop_Bg, play.gift })
                 hidden.SetActive(false);
+            // The item cooldown fills start empty: a challenge race loads no item data to run them down.
+            foreach (GameObject item in new[] { play.item1_Progress, play.item2_Progress, play.item3_Progress, play.item4_Progress })
+                item.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 0;
         }
 
         /// <summary>What each prefab the game loads carries: tags, scripts, and the children the code reaches by name or index.</summary>
