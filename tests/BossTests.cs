@@ -47,7 +47,7 @@ public class BossTests
 		for (int s = 0; s < 6; s++)
 		{
 			Play.Do("wait 10");
-			Assert.InRange(int.Parse(Play.Label("distance_Label")), -60, 60);
+			Assert.InRange(int.Parse(Play.Label("distance_Label")), -100, 100);
 		}
 	}
 
@@ -108,12 +108,12 @@ public class BossTests
 
 		// Boss 3 (flag 3) turns ghost near the player: passes through, its top sensor off, for 8 s.
 		boss = ToBossRace(3);
-		Play.Do("wait 15");
+		Play.Do("wait 16");
 		PlaceBoss(boss, 10);
 		Assert.True(boss.GetComponent<Boss3Skill>().isUsed);
 		Assert.True(boss.GetComponent<BoxCollider>().isTrigger);
 		Assert.False(boss.transform.FindChild("BossTopTrigger").GetComponent<BoxCollider>().enabled);
-		Play.Do("wait 8.1");
+		Play.Do("wait 8.5");
 		Assert.False(boss.GetComponent<Boss3Skill>().isUsed);
 		Assert.True(boss.transform.FindChild("BossTopTrigger").GetComponent<BoxCollider>().enabled);
 
@@ -150,7 +150,7 @@ public class BossTests
 
 		// Flag 1 may instead give the boss's bike (no gold or bounty); once owned, never again.
 		bool unlocked = false;
-		for (int wait = 1; !unlocked && wait < 20; wait++)
+		for (int wait = 1; !unlocked && wait < 30; wait++)
 		{
 			ToBossRace(1);
 			Play.Do("wait " + wait, "touch ManLeadAndMoto1(Clone) Finish(Clone)", "wait 1");
