@@ -1,0 +1,189 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The race from the start (jobs C1-C12): bike, steering, road, pads, fuel, coins, magic road, diamonds, items, packages, skills, traffic.</summary>
+public class RaceTests
+{
+	const string Bike = "ManLeadAndMoto1(Clone)";
+	static MotoControl Moto { get { return ComponentFactory.motoManager.motoControl; } }
+	static GamePlayModel Run { get { return ComponentFactory.gamePlayModel; } }
+
+	/// <summary>A fresh save with the given bike owned and chosen, items in stock, then into a race.</summary>
+	static void Race(int moto = 1, int items = 0)
+	{
+		Play.Start();
+		GameStatus.DataInit();
+		GameStatus.UnLockMoto(moto - 1);
+		GameStatus.SetCurrentMoto(moto);
+		foreach (ItemType t in new[] { ItemType.Aim, ItemType.Magnetic, ItemType.Phantom, ItemType.N2o, ItemType.Gas }) GameStatus.AddItemNum(t, items);
+		// The daily gold-pack offer (which pauses the race near a station) was already seen today.
+		GameStatus.SetDate(System.DateTime.Now.ToShortDateString());
+		Play.ToRace();
+	}
+
+	static void Touch(string a, string b = Bike) { Assert.Equal("", Play.Do("touch " + a + " " + b)); }
+
+	[Fact]
+	public void C1_TheRaceSpawnsTheChosenBikeWithItsStatsAndFindsTheManagers()
+	{
+		Race(6);
+		GameObject bike = Player.Active("ManLeadAndMoto6(Clone)");
+		Assert.Equal("MotorControl", bike.tag);
+		Assert.Same(bike.transform, ComponentFactory.cameraFollow.cameraObject);
+		Assert.NotNull(ComponentFactory.roadManager);
+		Assert.NotNull(ComponentFactory.carManager);
+		Assert.NotNull(ComponentFactory.goldManager);
+		Assert.Equal(34f, Moto.limitSpeed);
+		Assert.Equal(48f, Moto.n2oSpeed);
+		Assert.Equal(8, Config.skill3LastCD);
+		Assert.Contains("[Skill_05]", Player.Screen());
+	}
+
+	[Fact]
+	public void C2_TheBikeSpeedsUpThroughTheGearsSteersAndSlowsOnTheRail()
+	{
+		Race();
+		Play.Do("wait 1");
+		Assert.Equal("2", Play.Label("AT_Label"));
+		Play.Do("wait 30");
+		Assert.Equal("5", Play.Label("AT_Label"));
+		Assert.Equal("126", Play.Label("KM_Label"));
+		Play.Do("axis 1", "wait 1", "axis 0");
+		Assert.True(Player.Active(Bike).transform.position.x > 1);
+		Touch(Bike, "left");
+		Assert.Equal("63", Play.Label("KM_Label"));
+		Assert.Equal(5f, Run.durable);
+	}
+
+	[Fact]
+	public void C3_PassingTheMoveRoadTriggerRecyclesTheRearSegmentAhead()
+	{
+		Race();
+		GameObject rear = Player.Active("MoveRoad").transform.parent.gameObject;
+		Assert.Equal(0f, rear.transform.position.z);
+		Touch("MoveRoad");
+		Assert.Equal(605.4f, rear.transform.position.z, 3);
+	}
+
+	[Fact]
+	public void C4_ASpeedUpPadRaisesTheLimitForAboutASecond()
+	{
+		Race();
+		Play.Do("wait 22");
+		Touch("SpeedUp");
+		Assert.Equal(28.25f, Moto.limitSpeed);
+		Play.Do("wait 0.9");
+		Assert.True(int.Parse(Play.Label("KM_Label")) > 126);
+		Play.Do("wait 1.2");
+		Assert.Equal(25.25f, Moto.limitSpeed);
+		Assert.DoesNotContain(Engine.Objects, o => o.name.StartsWith("SpeedUp") && o.name.EndsWith("(Clone)"));
+	}
+
+	[Fact]
+	public void C5_FuelDrainsAndAGasStationRefillsAndMovesOnWithItsAchievement()
+	{
+		Race();
+		Play.Do("wait 10");
+		Assert.Equal("81", Play.Label("Gas_Label"));
+		Assert.Equal("657", Play.Label("play_gas_distance/Label"));
+		Play.Do("leave jiayou(Clone) " + Bike);
+		Assert.Equal("100", Play.Label("Gas_Label"));
+		Assert.Equal(1800f, Player.Active("jiayou(Clone)").transform.position.z);
+		Assert.True(GameData.GetBool(AchievementType.OneGasStation.ToString()));
+		Assert.Equal(2, Config.achievementCount);
+	}
+
+	[Fact]
+	public void C6_CoinsCountAndTheMagnetPullsThemIn()
+	{
+		Race(1, 1);
+		Touch("Coins(Clone)");
+		Assert.Equal("1", Play.Label("Gold_Label"));
+		Assert.Equal("1", Play.Label("magic_Progress/Num_Label"));
+		Play.Do("wait 25", "click Item2_Button");
+		Assert.Equal("0", Play.Label("playitem2/Label"));
+		Assert.True(ComponentFactory.goldManager.isLodestone);
+	}
+
+	[Fact]
+	public void C7_AHundredCoinsOpenTheMagicRoadUntilItsExit()
+	{
+		Race();
+		for (int i = 0; i < 100; i++) Touch("Coins(Clone)");
+		Assert.True(Config.isMagic);
+		Play.Do("wait 0.5");
+		Assert.NotNull(Player.Active("MagicRoad(Clone)"));
+		string gas = Play.Label("Gas_Label");
+		Play.Do("wait 2");
+		Assert.Equal(gas, Play.Label("Gas_Label"));
+		Touch("MagicExit");
+		Assert.False(Config.isMagic);
+		Assert.Null(Player.Active("MagicRoad(Clone)"));
+	}
+
+	[Fact]
+	public void C8_ARetrogradeRaceLaysDiamondsThatCount()
+	{
+		Play.Start();
+		GameStatus.DataInit();
+		GameStatus.UnLockScene(3);
+		Play.Do("wait 4", "click Start_Button", "wait 1", "click Map_Right_Button", "click Map_Right_Button", "click Map_Right_Button", "click Configure_Go_Button", "wait 1", "click GoBtn");
+		Assert.True(Config.isRetrograde);
+		Play.Do("wait 40");
+		Touch("Diamond(Clone)");
+		Assert.Equal("1", Play.Label("Diamond_Label"));
+	}
+
+	[Fact]
+	public void C9_AMissileUsesAnItemAndWithNoneLeftTheGameOffersToBuy()
+	{
+		Race(1, 1);
+		Play.Do("wait 10", "click Item3_Button");
+		Assert.Equal("0", Play.Label("playitem3/Label"));
+		Assert.NotNull(Player.Active("daodan(Clone)"));
+		Play.Do("wait 10", "click Item3_Button");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.NotNull(Player.Active("dialog_scene"));
+		Play.Do("click Dialog_Buy_Button", "click Dialog_Back_Button");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, GameStatus.GetItemNum(ItemType.Aim));
+	}
+
+	[Fact]
+	public void C10_APackageGivesAnEffectAndTheYellowGiftAStoredItem()
+	{
+		Race();
+		Play.Do("wait 26");
+		Touch("Package(Clone)");
+		Assert.Equal(1, Run.daodanCount + Run.xitieshiCount + Run.yinshenCount + Run.danqiCount);
+		for (int i = 0; i < 3; i++) Play.Do("leave jiayou(Clone) " + Bike);
+		Touch("Package_yellow(Clone)");
+		Assert.NotNull(Player.Active("Gift"));
+		Play.Do("wait 4");
+		Assert.Equal(1, new[] { ItemType.Aim, ItemType.Magnetic, ItemType.Phantom, ItemType.N2o }.Sum(t => GameStatus.GetItemNum(t)));
+	}
+
+	[Fact]
+	public void C11_TheRhinoRamSkillWrecksCarsForABounty()
+	{
+		Race(6);
+		Play.Do("wait 40", "click Skill_Button");
+		Assert.True(Moto.isUsedBoss3Skill);
+		Touch("smallCar(Clone)", "ManLeadAndMoto6(Clone)");
+		Assert.Equal(1, Run.destoryCar);
+	}
+
+	[Fact]
+	public void C12_TrafficSpawnsAheadAndAMissileWreckPaysBounty()
+	{
+		Race(1, 1);
+		Play.Do("wait 10");
+		Assert.True(Engine.Objects.Count(o => o.tag == "Car") >= 4);
+		Play.Do("click Item3_Button");
+		Touch("daodan(Clone)", "smallCar(Clone)");
+		Assert.Equal(1, Run.destoryCar);
+		Assert.NotEqual("0", Play.Label("Bounty_Label"));
+	}
+}
