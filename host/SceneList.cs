@@ -112,6 +112,12 @@ namespace Host
                     Child(segment, "left");
                     Child(segment, "right");
                 });
+            // A tunnel is five segments long: each part has its own MoveRoad trigger, for the five recycling steps ridden inside it.
+            for (int i = 1; i <= 3; i++)
+                Resources.RegisterPrefab("Road/Road" + i + "/Scene" + i + "Tunnel", tunnel =>
+                {
+                    for (int part = 1; part <= 5; part++) Trigger(Child(Child(tunnel, "Tunnel" + part), "MoveRoad", typeof(MoveRoad)));
+                });
             for (int i = 1; i <= 5; i++)
                 Resources.RegisterPrefab("Road/SpeedUp/SpeedUp" + i, pad => Trigger(Child(pad, "SpeedUp", typeof(SpeedUp))));
             Resources.RegisterPrefab("Road/MagicRoad", magic =>

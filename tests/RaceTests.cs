@@ -13,6 +13,12 @@ public class RaceTests
 	/// <summary>A fresh save with the given bike owned and chosen, items in stock, then into a race.</summary>
 	static void Race(int moto = 1, int items = 0)
 	{
+		Saved(moto, items);
+		Play.ToRace();
+	}
+
+	static void Saved(int moto, int items = 0)
+	{
 		Play.Start();
 		GameStatus.DataInit();
 		GameStatus.UnLockMoto(moto - 1);
@@ -20,7 +26,6 @@ public class RaceTests
 		foreach (ItemType t in new[] { ItemType.Aim, ItemType.Magnetic, ItemType.Phantom, ItemType.N2o, ItemType.Gas }) GameStatus.AddItemNum(t, items);
 		// The daily gold-pack offer (which pauses the race near a station) was already seen today.
 		GameStatus.SetDate(System.DateTime.Now.ToShortDateString());
-		Play.ToRace();
 	}
 
 	static void Touch(string a, string b = Bike) { Assert.Equal("", Play.Do("touch " + a + " " + b)); }
@@ -185,5 +190,92 @@ public class RaceTests
 		Touch("daodan(Clone)", "smallCar(Clone)");
 		Assert.Equal(1, Run.destoryCar);
 		Assert.NotEqual("0", Play.Label("Bounty_Label"));
+	}
+
+	[Fact]
+	public void TheRoadCyclesItsGroupsThroughTheTunnelWithoutEnd()
+	{
+		Race();
+		for (int i = 0; i < 60; i++) Touch("MoveRoad");
+		GameObject[] ahead = Engine.Objects.Where(o => o.activeInHierarchy && o.name.StartsWith("Scene1_")).ToArray();
+		Assert.Equal(5, ahead.Length);
+		Assert.True(ahead.Min(o => o.transform.position.z) > 7000);
+	}
+
+	[Fact]
+	public void StationsDrawFartherApartRefillFortyPercentAndEveryThirdLaysAYellowPackage()
+	{
+		Race();
+		Play.Do("touch FrontHit smallCar(Clone)", "wait 25");
+		Assert.Equal("52", Play.Label("Gas_Label"));
+		string[] reached = new string[3];
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.Null(Player.Active("Package_yellow(Clone)"));
+			Play.Do("leave jiayou(Clone) " + Bike);
+			reached[i] = Player.Active("jiayou(Clone)").transform.position.z + " " + Play.Label("Gas_Label");
+		}
+		Assert.Equal(new[] { "1800 92", "3000 100", "4400 100" }, reached);
+		Assert.NotNull(Player.Active("Package_yellow(Clone)"));
+		Assert.True(GameData.GetBool(AchievementType.ThreeGasStation.ToString()));
+		Assert.False(GameData.GetBool(AchievementType.FiveGasStation.ToString()));
+		Assert.True(GameData.GetBool(AchievementType.NoCollisionCar.ToString()));
+	}
+
+	[Fact]
+	public void ItemsWaitOutTheirCooldownAndEndAfterTheirStrengthenedDuration()
+	{
+		Saved(1, 2);
+		GameStatus.SetStrongthenLevel(Strongthen.N2o, "2");
+		Play.ToRace();
+		Play.Do("wait 17", "click Item4_Button");
+		Assert.Equal("2", Play.Label("playitem4/Label"));
+		Play.Do("wait 3", "click Item4_Button", "click Item4_Button");
+		Assert.Equal("1", Play.Label("playitem4/Label"));
+		Assert.Equal(39f, Moto.limitSpeed);
+		Assert.Equal("7" + StringConfig.GamePlay_Item_S, Play.Label("item_cd/Item4/Child0"));
+		Play.Do("wait 6.8");
+		Assert.True(Moto.isN2O);
+		Play.Do("wait 0.4");
+		Assert.False(Moto.isN2O);
+		Assert.Equal(25.25f, Moto.limitSpeed);
+		Play.Do("wait 4", "click Item1_Button");
+		Assert.True(Engine.Objects.Where(o => o.tag == "Car").All(o => o.GetComponent<BoxCollider>().isTrigger));
+		Play.Do("wait 8.5");
+		Assert.False(Engine.Objects.Where(o => o.tag == "Car").Any(o => o.GetComponent<BoxCollider>().isTrigger));
+	}
+
+	[Fact]
+	public void EverySkillBikeWrecksCarsForABountyAndTheStarterHasNone()
+	{
+		Race();
+		Assert.DoesNotContain("[Skill_", Player.Screen());
+		Play.Do("wait 40", "click Skill_Button");
+		Assert.False(Moto.isUsedBoss2Skill || Moto.isUsedBoss3Skill || Moto.isUsedBoss4Skill || Moto.isUsedBoss5Skill || Moto.isUsedBoss6Skill);
+		foreach (var (moto, weapon, flight) in new[] { (5, "Moto_Lieyan(Clone)", 4.5), (7, "Boss4_Ground(Clone)", 1), (8, "ManLeadAndMoto8(Clone)", 1), (9, "Boss6(Clone)", 1) })
+		{
+			Race(moto);
+			Play.Do("wait 45", "click Skill_Button", "wait " + flight);
+			GameObject car = Engine.Objects.Last(o => o.tag == "Car" && o.activeInHierarchy);
+			Touch(weapon, car.name);
+			Assert.Equal(1, Run.destoryCar);
+			Assert.True(Run.bounty > 0);
+		}
+	}
+
+	[Fact]
+	public void InRetrogradeTrafficComesTowardsTheBikeAndTheRoseRepairsItself()
+	{
+		Saved(10);
+		GameStatus.UnLockScene(3);
+		GameStatus.SetCurrentScene(3);
+		Play.ToRace();
+		Assert.True(Config.isRetrograde);
+		Play.Do("wait 2");
+		Assert.True(Engine.Objects.Where(o => o.tag == "Car" && o.transform.position.z > Moto.transform.position.z).All(o => o.GetComponent<Rigidbody>().velocity.z < 0));
+		Play.Do("touch WomanLeadAndMoto9(Clone) left", "leave WomanLeadAndMoto9(Clone) left");
+		Assert.Equal("96", Play.Label("Play_Tank/Tank_Label"));
+		Play.Do("wait 10");
+		Assert.Equal("100", Play.Label("Play_Tank/Tank_Label"));
 	}
 }
