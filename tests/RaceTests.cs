@@ -30,6 +30,9 @@ public class RaceTests
 
 	static void Touch(string a, string b = Bike) { Assert.Equal("", Play.Do("touch " + a + " " + b)); }
 
+	/// <summary>The name of a car on the road (traffic kinds are drawn at random).</summary>
+	static string Car() { return Engine.Objects.First(o => o.tag == "Car" && o.activeInHierarchy).name; }
+
 	[Fact]
 	public void C1_TheRaceSpawnsTheChosenBikeWithItsStatsAndFindsTheManagers()
 	{
@@ -107,9 +110,10 @@ public class RaceTests
 		Touch("Coins(Clone)");
 		Assert.Equal("1", Play.Label("Gold_Label"));
 		Assert.Equal("1", Play.Label("magic_Progress/Num_Label"));
-		Play.Do("wait 25", "click Item2_Button");
+		Play.Do("wait 25", "click Item2_Button", "wait 3");
 		Assert.Equal("0", Play.Label("playitem2/Label"));
-		Assert.True(ComponentFactory.goldManager.isLodestone);
+		// A pulled coin leaves its lane.
+		Assert.Contains(Engine.Objects, o => o.name == "Coins(Clone)" && o.activeInHierarchy && o.transform.position.x % 2.5f != 0);
 	}
 
 	[Fact]
@@ -152,6 +156,7 @@ public class RaceTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.NotNull(Player.Active("dialog_scene"));
 		Play.Do("click Dialog_Buy_Button", "click Dialog_Back_Button");
+		Assert.StartsWith("payForUnity(PaymentCallback, 002, AimGift", Phone.Activity.Calls.Last());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, GameStatus.GetItemNum(ItemType.Aim));
 	}
@@ -167,6 +172,7 @@ public class RaceTests
 		Touch("Package_yellow(Clone)");
 		Assert.NotNull(Player.Active("Gift"));
 		Play.Do("wait 4");
+		Assert.Equal(1, Enumerable.Range(1, 4).Sum(i => int.Parse(Play.Label("playitem" + i + "/Label"))));
 		Assert.Equal(1, new[] { ItemType.Aim, ItemType.Magnetic, ItemType.Phantom, ItemType.N2o }.Sum(t => GameStatus.GetItemNum(t)));
 	}
 
@@ -176,8 +182,9 @@ public class RaceTests
 		Race(6);
 		Play.Do("wait 40", "click Skill_Button");
 		Assert.True(Moto.isUsedBoss3Skill);
-		Touch("smallCar(Clone)", "ManLeadAndMoto6(Clone)");
+		Touch(Car(), "ManLeadAndMoto6(Clone)");
 		Assert.Equal(1, Run.destoryCar);
+		Assert.NotEqual("0", Play.Label("Bounty_Label"));
 	}
 
 	[Fact]
@@ -187,7 +194,7 @@ public class RaceTests
 		Play.Do("wait 10");
 		Assert.True(Engine.Objects.Count(o => o.tag == "Car") >= 4);
 		Play.Do("click Item3_Button");
-		Touch("daodan(Clone)", "smallCar(Clone)");
+		Touch("daodan(Clone)", Car());
 		Assert.Equal(1, Run.destoryCar);
 		Assert.NotEqual("0", Play.Label("Bounty_Label"));
 	}
@@ -206,20 +213,21 @@ public class RaceTests
 	public void StationsDrawFartherApartRefillFortyPercentAndEveryThirdLaysAYellowPackage()
 	{
 		Race();
-		Play.Do("touch FrontHit smallCar(Clone)", "wait 25");
+		Touch("FrontHit", Car());
+		Play.Do("wait 25");
 		Assert.Equal("52", Play.Label("Gas_Label"));
 		string[] reached = new string[3];
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.Null(Player.Active("Package_yellow(Clone)"));
 			Play.Do("leave jiayou(Clone) " + Bike);
-			reached[i] = Player.Active("jiayou(Clone)").transform.position.z + " " + Play.Label("Gas_Label");
+			reached[i] = Player.Active("jiayou(Clone)").transform.position.z + " " + Play.Label("Gas_Label") + " " + GameData.GetBool(AchievementType.NoCollisionCar.ToString());
 		}
-		Assert.Equal(new[] { "1800 92", "3000 100", "4400 100" }, reached);
+		// A car hit before the first station withholds the no-collision achievement there.
+		Assert.Equal(new[] { "1800 92 False", "3000 100 True", "4400 100 True" }, reached);
 		Assert.NotNull(Player.Active("Package_yellow(Clone)"));
 		Assert.True(GameData.GetBool(AchievementType.ThreeGasStation.ToString()));
 		Assert.False(GameData.GetBool(AchievementType.FiveGasStation.ToString()));
-		Assert.True(GameData.GetBool(AchievementType.NoCollisionCar.ToString()));
 	}
 
 	[Fact]
@@ -256,8 +264,7 @@ public class RaceTests
 		{
 			Race(moto);
 			Play.Do("wait 45", "click Skill_Button", "wait " + flight);
-			GameObject car = Engine.Objects.Last(o => o.tag == "Car" && o.activeInHierarchy);
-			Touch(weapon, car.name);
+			Touch(weapon, Car());
 			Assert.Equal(1, Run.destoryCar);
 			Assert.True(Run.bounty > 0);
 		}
@@ -277,5 +284,22 @@ public class RaceTests
 		Assert.Equal("96", Play.Label("Play_Tank/Tank_Label"));
 		Play.Do("wait 10");
 		Assert.Equal("100", Play.Label("Play_Tank/Tank_Label"));
+	}
+
+	[Fact]
+	public void TheMagicRoadClearsTrafficAndRoadCoinsLaysOneYellowPackageAndGivesThemBack()
+	{
+		Race();
+		for (int i = 0; i < 100; i++) Touch("Coins(Clone)");
+		Play.Do("wait 1");
+		Assert.DoesNotContain(Engine.Objects, o => o.activeInHierarchy && (o.tag == "Car" || o.name == "Coins(Clone)"));
+		Assert.Single(Engine.Objects, o => o.name == "Package_yellow(Clone)");
+		Touch("GoldGroup1/Coin0");
+		Assert.Equal(101, Run.gold);
+		Assert.Equal(0, Run.gold_process);
+		Touch("MagicExit");
+		Play.Do("wait 1");
+		Assert.Contains(Engine.Objects, o => o.activeInHierarchy && o.tag == "Car");
+		Assert.Contains(Engine.Objects, o => o.activeInHierarchy && o.name == "Coins(Clone)");
 	}
 }
