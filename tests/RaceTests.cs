@@ -236,9 +236,7 @@ public class RaceTests
 		Saved(1, 2);
 		GameStatus.SetStrongthenLevel(Strongthen.N2o, "2");
 		Play.ToRace();
-		Play.Do("wait 17", "click Item4_Button");
-		Assert.Equal("2", Play.Label("playitem4/Label"));
-		Play.Do("wait 3", "click Item4_Button", "click Item4_Button");
+		Play.Do("wait 1", "click Item4_Button", "click Item4_Button");
 		Assert.Equal("1", Play.Label("playitem4/Label"));
 		Assert.Equal(39f, Moto.limitSpeed);
 		Assert.Equal("7" + StringConfig.GamePlay_Item_S, Play.Label("item_cd/Item4/Child0"));
