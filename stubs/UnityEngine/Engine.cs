@@ -47,6 +47,7 @@ namespace UnityEngine
             pendingLevel = null; LoadedLevel = null; QuitRequested = false;
             time = realTime = fixedAccumulator = 0;
             Time.timeScale = 1;
+            Input.HorizontalAxis = 0;
             Resources.Clear();
         }
 
@@ -56,6 +57,7 @@ namespace UnityEngine
             if (!scenes.TryGetValue(name, out Action build)) throw new ArgumentException("Scene '" + name + "' is not in the scene list.");
             foreach (GameObject o in objects) o.destroyed = true;
             objects.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); contacts.Clear();
+            timers.Clear(); // CameraShake's shake runs on the scene's camera and ends with the scene
             LoadedLevel = name;
             building = true;
             try { build(); }
