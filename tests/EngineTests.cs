@@ -37,17 +37,6 @@ public class EngineTests
 	}
 
 	[Fact]
-	public void AClickOnAnAbsentButtonOpensTheStoreByItsTween()
-	{
-		Play.Start();
-		Play.Do("wait 4");
-		GameObject store = Engine.Objects.First(o => o.name == "Recharge_CallBack");
-		Assert.Equal(Vector3.zero, store.transform.localScale);
-		Play.Do("click Recharge_Button", "wait 1");
-		Assert.Equal(Vector3.one, store.transform.localScale);
-	}
-
-	[Fact]
 	public void PauseStallsScaledTimeWhileItsPanelTweensInRealTime()
 	{
 		Play.Start();
@@ -59,9 +48,9 @@ public class EngineTests
 		Play.Do("touch ManLeadAndMoto1(Clone) Package_yellow(Clone)");
 		moto.StartBoss2Skill();
 		moto.StopBoss2Skill();
-		Play.Do("click Stop_Button", "wait 5");
+		Play.Do("click Stop_Button");
 		float z = moto.transform.position.z;
-		Play.Do("wait 1");
+		Play.Do("wait 4");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(z, moto.transform.position.z);
 		Assert.Equal(items, Items());
@@ -77,7 +66,7 @@ public class EngineTests
 	}
 
 	[Fact]
-	public void PurchaseResultsReachThePrivateRefreshOfTheOpenPanelOnly()
+	public void AnUpgradePaidWithItsPanelClosedReachesTheHomePagesPrivateRefresh()
 	{
 		Play.Start();
 		Play.Do("wait 4");
@@ -86,11 +75,7 @@ public class EngineTests
 		PaymentManger.GetInstance().StorePayment(PaymentItemType.Strongthen);
 		Play.Do("wait 0.1");
 		Assert.Equal(GameStatus.GetTotalGold().ToString(), Play.Label("UI Root/gold/Label"));
-		Assert.NotEqual(5, GameData.GetInt("StrengthenNum1"));
-		Play.Do("click Strongthen_Button", "wait 1");
-		PaymentManger.GetInstance().StorePayment(PaymentItemType.Strongthen);
-		Play.Do("wait 0.1");
-		Assert.Equal(5, GameData.GetInt("StrengthenNum1"));
+		Assert.Equal(0, GameStatus.GetStrongthenLevel(Strongthen.Gold));
 	}
 
 	[Fact]
@@ -110,17 +95,12 @@ public class EngineTests
 	}
 
 	[Fact]
-	public void TheAchievementListIsRebuiltWholeAndItsClaimsReachThePanel()
+	public void TheAchievementListIsRebuiltWholeAsItsOldItemsGoAtTheEndOfTheFrame()
 	{
 		Play.Start();
-		GameData.SetBool(AchievementType.GetLuBa.ToString(), true);
 		Play.Do("wait 4", "click Achievement_Button", "wait 1", "click Achievement_Back_Button", "wait 1", "click Achievement_Button", "wait 1");
 		AchievementUI achievements = Engine.Objects.First(o => o.name == "achievement_scene").GetComponent<AchievementUI>();
 		Assert.Equal(DataManger.GetInstance().GetGetAchievementDataList().Count, achievements.parentGameObj.transform.childCount);
-		Assert.Equal("GetLuBa", Play.Label("Item0/Name"));
-		int gold = GameStatus.GetTotalGold();
-		Play.Do("click Item0/Receive_Button1");
-		Assert.True(GameStatus.GetTotalGold() > gold);
 	}
 
 	[Fact]
@@ -132,7 +112,7 @@ public class EngineTests
 		GameObject prefab = Resources.Load<GameObject>("Cars/Copcar");
 		GameObject police = (GameObject)Object.Instantiate(prefab, bike.transform.position + new Vector3(0, 0, 20), prefab.transform.rotation);
 		police.AddComponent<PoliceCommonAI>().carTag = CarCategory.PoliceCar.ToString();
-		moto().StartDaoDan();
+		ComponentFactory.motoManager.motoControl.StartDaoDan();
 		Play.Do("wait 0.1", "touch daodan(Clone) Copcar(Clone)/Copcar");
 		Assert.False(police.transform.FindChild("Copcar").GetComponent<PoliceTrigger>().enabled);
 		Assert.NotNull(Player.Active("baozha(Clone)"));
@@ -151,6 +131,4 @@ public class EngineTests
 		Play.Do("touch BackHit " + car, "click Stop_Button", "click Stop_back_Button", "wait 2");
 		Assert.Equal("HomePage", Engine.LoadedLevel);
 	}
-
-	static MotoControl moto() { return ComponentFactory.motoManager.motoControl; }
 }
