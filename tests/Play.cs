@@ -16,7 +16,11 @@ public static class Play
     public static string Do(params string[] lines)
     {
         string output = "";
-        foreach (string line in lines) output += Player.Do(line);
+        foreach (string line in lines)
+        {
+            output += Player.Do(line);
+            if (Engine.Errors.Count > 0) throw new System.Exception(line + ": a script threw", Engine.Errors[0]);
+        }
         return output;
     }
 

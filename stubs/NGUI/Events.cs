@@ -71,7 +71,7 @@ public static class UICamera
         foreach (MonoBehaviour mb in handler.GetComponents<MonoBehaviour>())
             foreach (string h in handlers)
             {
-                if (HandlerOf(mb, h) != null) Messages.Call(mb, h, button);
+                if (HandlerOf(mb, h) != null) Engine.Guard(() => Messages.Call(mb, h, button));
             }
     }
 

@@ -34,6 +34,19 @@ namespace UnityEngine
         /// <summary>Where Debug.Log and the stand-ins' notices go.</summary>
         public static System.IO.TextWriter Log = Console.Error;
 
+        /// <summary>Exceptions the scripts threw: Unity logs each and goes on with the frame.</summary>
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        internal static void Guard(Action action)
+        {
+            try { action(); }
+            catch (Exception e)
+            {
+                Errors.Add(e);
+                Log.WriteLine("[exception] " + e);
+            }
+        }
+
         /// <summary>Every live object of the scene, in creation order.</summary>
         public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToArray(); } }
 
@@ -43,7 +56,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject o in objects) o.destroyed = true;
-            objects.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); endOfFrame.Clear(); contacts.Clear(); timers.Clear();
+            objects.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); endOfFrame.Clear(); contacts.Clear(); timers.Clear(); Errors.Clear();
             pendingLevel = null; LoadedLevel = null; QuitRequested = false;
             time = realTime = fixedAccumulator = 0;
             Time.timeScale = 1;
@@ -85,8 +98,8 @@ namespace UnityEngine
         static void Awake(MonoBehaviour mb)
         {
             mb.awoken = true;
-            Messages.Call(mb, "Awake", null);
-            if (mb.enabled && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnEnable", null);
+            Guard(() => Messages.Call(mb, "Awake", null));
+            if (mb.enabled && mb.gameObject.activeInHierarchy) Guard(() => Messages.Call(mb, "OnEnable", null));
         }
 
         internal static void Activated(GameObject go) { Spawned(go); }
@@ -126,7 +139,7 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (MonoBehaviour mb in Running())
-                if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, message, null);
+                if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Guard(() => Messages.Call(mb, message, null));
         }
 
         /// <summary>Runs one frame of FrameLength seconds.</summary>
@@ -145,7 +158,7 @@ namespace UnityEngine
                 {
                     if (mb.started || mb.destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
                     mb.started = true;
-                    Messages.Call(mb, "Start", null);
+                    Guard(() => Messages.Call(mb, "Start", null));
                 }
             }
 
@@ -167,7 +180,7 @@ namespace UnityEngine
             RunDue();
             Each("LateUpdate");
 
-            foreach (Action a in endOfFrame.ToArray()) { endOfFrame.Remove(a); a(); }
+            foreach (Action a in endOfFrame.ToArray()) { endOfFrame.Remove(a); Guard(a); }
             foreach (var d in destroys.Where(d => d.at <= time + 1e-9).ToArray())
             {
                 destroys.Remove(d);
@@ -194,12 +207,12 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => i.at <= time + 1e-9).ToArray())
             {
                 invokes.Remove(inv);
-                if (!inv.target.destroyed) Messages.Call(inv.target, inv.method, null);
+                if (!inv.target.destroyed) Guard(() => Messages.Call(inv.target, inv.method, null));
             }
             foreach (var t in timers.Where(t => t.at <= time + 1e-9).ToArray())
             {
                 timers.Remove(t);
-                t.action();
+                Guard(t.action);
             }
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.resumeAt <= time + 1e-9 && coroutines.Contains(c)) Step(c);
@@ -215,7 +228,9 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            if (c.owner.destroyed || !c.routine.MoveNext())
+            bool more = false;
+            if (!c.owner.destroyed) Guard(() => more = c.routine.MoveNext());
+            if (!more)
             {
                 c.done = true;
                 coroutines.Remove(c);

@@ -167,7 +167,11 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             bool received = false;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) received |= Messages.Call(c, methodName, value);
+                if (c is MonoBehaviour && !c.destroyed && Messages.Find(c.GetType(), methodName) != null)
+                {
+                    received = true;
+                    Engine.Guard(() => Messages.Call(c, methodName, value));
+                }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }

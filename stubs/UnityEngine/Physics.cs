@@ -126,7 +126,7 @@ namespace UnityEngine
         {
             if (go.destroyed || !go.activeInHierarchy) return;
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) Messages.Call(c, message, arg);
+                if (c is MonoBehaviour && !c.destroyed) Engine.Guard(() => Messages.Call(c, message, arg));
         }
     }
 }
