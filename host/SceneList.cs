@@ -46,8 +46,16 @@ namespace Host
             PlaySceneUI play = Root("UI Root", "GamePlayUI", typeof(PlaySceneUI)).GetComponent<PlaySceneUI>();
             Field(play, "help", "Untagged", typeof(HelpUI));
             Field(play, "challengeHelp", "Untagged", typeof(ChallengeHelpUI));
+            // The pause menu's item offers are its stop/Gift row, its sound switch is stop_Bg's Stop_Sound_Button.
+            Wire(play, "gift", play.stop.transform.FindChild("Gift").gameObject);
+            Wire(play, "stop_sound", play.stop_Bg.transform.FindChild("Stop_Sound_Button").gameObject);
+            // The game-over panel is UI Root's "GameOver" (Submit_Button hides itself by that path).
+            Wire(play, "gameover_panel", play.transform.FindChild("GameOver").gameObject);
             foreach (GameObject hidden in new[] { play.help, play.challengeHelp, play.dialog_scene, play.goldPackage, play.gameover_panel, play.challenge_gameOver, play.stop_Bg, play.gift })
                 hidden.SetActive(false);
+            // The item cooldown fills start empty (items ready); the boss race never loads the item data that drains them.
+            foreach (GameObject item in new[] { play.item1_Progress, play.item2_Progress, play.item3_Progress, play.item4_Progress })
+                item.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 0;
         }
 
         /// <summary>What each prefab the game loads carries: tags, scripts, and the children the code reaches by name or index.</summary>

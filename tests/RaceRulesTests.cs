@@ -1,0 +1,262 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Race jobs C13-C16 and C19-C25 from the start: police, turret, crashes, durability, save-me,
+/// pause, results, share, gold pack, tutorials and achievements; then the rules they rest on.
+/// </summary>
+public class RaceRulesTests
+{
+	const string Bike = "ManLeadAndMoto1(Clone)";
+
+	/// <summary>A normal race past the first-race help; the day's gold pack counts as already offered.</summary>
+	static void Race()
+	{
+		GameStatus.SetDate(DateTime.Now.ToShortDateString());
+		Play.ToRace();
+	}
+
+	/// <summary>The traffic mix draws from Guid, so the special car's roll is not repeatable: pass its threshold now and win the roll.</summary>
+	static void Special(string distance, string chance, string trigger)
+	{
+		foreach (string name in new[] { distance, chance })
+		{
+			FieldInfo field = typeof(CarManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+			field.SetValue(ComponentFactory.carManager, Convert.ChangeType(0, field.FieldType));
+		}
+		Until(() => Player.Active(trigger) != null, 0.1f);
+	}
+
+	static void Until(Func<bool> done, float step = 1)
+	{
+		for (int i = 0; !done(); i++)
+		{
+			Assert.True(i < 2000, "timed out");
+			Play.Do("wait " + step);
+		}
+	}
+
+	/// <summary>What the host's touch and leave do, on one given object (traffic shares names).</summary>
+	static void Hit(string part, GameObject other)
+	{
+		Engine.BeginContact(Player.Active(part), other);
+		Engine.EndContact(Player.Active(part), other);
+		Engine.Frame();
+	}
+
+	static GameObject[] Cars()
+	{
+		return Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "Car" && o.GetComponent<Collider>().enabled).ToArray();
+	}
+
+	static int Num(string label) { return int.Parse(Play.Label(label).Trim()); }
+
+	static bool Paid(string item) { return Phone.Activity.Calls.Any(c => c.StartsWith("payForUnity") && c.Contains(item)); }
+
+	/// <summary>Boss 4 open and its fee in hand: the black list's first challenge, past its help.</summary>
+	static void BossRace()
+	{
+		GameStatus.ChangeBlackListStatus(4, 1);
+		GameStatus.ChangeCurrentGold(2000, true);
+		Play.Do("wait 4", "click Challenge1_Button", "wait 1", "click GoBtn");
+	}
+
+	/// <summary>Retrograde (map slot 3) until six car crashes use up the 60 tank of bike 1.</summary>
+	static void RetrogradeWreck(Action beforeLastHit = null)
+	{
+		GameStatus.UnLockScene(3);
+		GameStatus.SetCurrentScene(3);
+		Race();
+		for (int hits = 0; Player.Active("GameOver") == null; hits++)
+		{
+			if (hits == 5) beforeLastHit?.Invoke();
+			Until(() => Cars().Length > 0, 0.1f);
+			Hit("FrontHit", Cars()[0]);
+		}
+	}
+
+	[Fact]
+	public void C13PoliceChaseStopsTrafficAndAPlainRoadblockCrashCostsFourTimesTheBounty()
+	{
+		Play.Start();
+		GameStatus.ChangeCurrentReward(1000, true);
+		Race();
+		Special("randomDistance", "randomValue", "Copcar");
+		Assert.Equal("警车出现，小心路障！", Play.Label("GameTips/Child0/Child0"));
+		Play.Do("touch Copcar " + Bike);
+		Assert.True(ComponentFactory.carManager.isPause);
+		Assert.Equal(5, Engine.Objects.Count(o => o.activeInHierarchy && o.name.StartsWith("PolicecObstacle")));
+		Play.Do("touch luzhang " + Bike);
+		int fine = Num("Rewards/Reward(Clone)/Label");
+		Assert.True(fine % 4 == 0 && fine <= -40 && fine >= -80, fine.ToString());
+		Assert.Equal(1000 + fine, Num("Bounty_Label"));
+		Play.Do("touch PoliceObstacleExit(Clone) " + Bike);
+		Assert.False(ComponentFactory.carManager.isPause);
+		Assert.Null(Player.Active("luzhang"));
+	}
+
+	[Fact]
+	public void C14ArmouredCarTurretHalvesTheSpeedAndWearsTheBikeWhileItAims()
+	{
+		Play.Start();
+		BossRace();
+		Special("randomYunChaoDistance", "randomYunChaoValue", "PaotaiTrigger");
+		Assert.Equal("装甲车出现，小心激光！", Play.Label("GameTips/Child0/Child0"));
+		int before = Num("KM_Label");
+		Play.Do("touch PaotaiTrigger " + Bike);
+		Assert.InRange(Num("KM_Label"), before / 2 - 1, before / 2 + 1);
+		Assert.Equal("91", Play.Label("Tank_Label"));
+		Play.Do("wait 0.72");
+		Assert.Equal("83", Play.Label("Tank_Label"));
+		Play.Do("leave PaotaiTrigger " + Bike, "wait 1");
+		Assert.Equal("83", Play.Label("Tank_Label"));
+	}
+
+	[Fact]
+	public void C15CarCrashesCutTheSpeedByWhereTheyHit()
+	{
+		Play.Start();
+		Race();
+		Play.Do("wait 3");
+		Hit("FrontHit", Cars()[0]);
+		Assert.InRange(Num("KM_Label"), 14, 15);
+		Play.Do("wait 3");
+		Hit("BackHit", Cars()[1]);
+		Assert.InRange(Num("KM_Label"), 64, 65);
+		Assert.Equal(2, Config.hitCount);
+	}
+
+	[Fact]
+	public void C16RetrogradeDurabilityFallsWithEachCrashAndEndsTheRunAtZero()
+	{
+		Play.Start();
+		string[] tank = new string[6];
+		RetrogradeWreck(() => tank[5] = Play.Label("Tank_Label"));
+		Assert.Equal("16", tank[5]);
+		Assert.Equal("0", Play.Label("Tank_Label"));
+		Assert.Equal(Play.Label("M_Num_Label"), Play.Label("GameOver_Score_Label"));
+		Assert.Equal("赏金加成:130%", Play.Label("Play_BountyAddition/Label"));
+		Assert.Null(Player.Active("play_gas_distance"));
+	}
+
+	[Fact]
+	public void C19OutOfFuelTheRescueOffersGasForSaleThenUsesIt()
+	{
+		Play.Start();
+		Race();
+		Until(() => Player.Active("SaveMe_Button") != null);
+		Assert.Equal("使用(0)", Play.Label("SaveMe_Button/Label"));
+		Assert.Equal("1000", Play.Label("SaveMe_Gold/Label"));
+		Play.Do("click Stop_Button", "click SaveMe_Button");
+		Assert.Null(Player.Active("stop_Bg"));
+		Assert.True(Paid("OilGift"));
+		Assert.Equal("使用(0)", Play.Label("SaveMe_Button/Label"));
+		Phone.Activity.AnswerPaid(true);
+		Play.Do("click SaveMe_Button");
+		Assert.Equal("使用(3)", Play.Label("SaveMe_Button/Label"));
+		Play.Do("click SaveMe_Button");
+		Assert.Null(Player.Active("saveMe"));
+		Assert.InRange(Num("Gas_Label"), 39, 40);
+		Assert.Equal(2, GameStatus.GetItemNum(ItemType.Gas));
+		Assert.True(ComponentFactory.motoManager.motoControl.isN2O);
+		Assert.True(GameData.GetBool("FirstUseGas") && GameData.GetBool("FirstBlood"));
+	}
+
+	[Fact]
+	public void C20PauseFreezesTheRaceOffersItemsAndResumes()
+	{
+		Play.Start();
+		Race();
+		Play.Do("wait 2", "click Stop_Button", "wait 1");
+		string m = Play.Label("M_Num_Label");
+		Assert.Equal("继续游戏", Play.Label("Stop_GoOn_Button/Label"));
+		Assert.Equal("油箱", Play.Label("GasGift/Desc"));
+		Play.Do("click GasBuy", "wait 1");
+		Assert.True(Paid("OilGift"));
+		Assert.Equal(m, Play.Label("M_Num_Label"));
+		Play.Do("click Stop_GoOn_Button", "wait 1");
+		Assert.NotEqual(m, Play.Label("M_Num_Label"));
+		Assert.Null(Player.Active("stop_Bg"));
+		Assert.Null(Player.Active("GasGift"));
+	}
+
+	[Fact]
+	public void C21GivingUpShowsAndBanksTheResultsAndRanksTheRun()
+	{
+		Play.Start();
+		Race();
+		Until(() => Player.Active("Cannel") != null);
+		Play.Do("click Cannel", "wait 1");
+		int m = Num("GameOver_Score_Label");
+		Assert.Equal(m, Num("M_Num_Label"));
+		Assert.InRange(Num("Distance_Label/Gold_Label"), m / 20 - 1, m / 20 + 1);
+		Assert.Equal(Num("Distance_Label/Gold_Label"), GameStatus.GetTotalGold());
+		Assert.Equal(Num("Distance_Label/Bounty_Label"), GameStatus.GetTotalReward());
+		Assert.Equal(m, GameStatus.GetBestMileage());
+		Assert.StartsWith("[{distance:" + m + ",moto:1,rank:1,playerName:", GameStatus.GetDistanceRank());
+		Assert.StartsWith("[{moto:1,rank:1,reward:" + GameStatus.GetTotalReward() + ",", GameStatus.GetBountyRank());
+		Play.Do("click Submit_Button");
+		Assert.Equal(StringConfig.Dialog_NetWork_disconnect, Play.Label("dialog/Label"));
+		Assert.Null(Player.Active("Submit_Button"));
+	}
+
+	[Fact]
+	public void C22ShareSendsTheGameOverScreenshot()
+	{
+		string save = Play.Start();
+		RetrogradeWreck();
+		Play.Do("wait 1", "click Share_Button");
+		string shot = Path.Combine(save, "Screenshot.png");
+		Assert.True(File.Exists(shot));
+		Assert.Contains("ShareWXFriend(" + shot + ")", Phone.Activity.Calls);
+	}
+
+	[Fact]
+	public void C23DailyGoldPackPausesTheRaceThirtyBeforeTheStation()
+	{
+		Play.Start();
+		Play.ToRace();
+		Until(() => Player.Active("goldPackage") != null);
+		Assert.Equal("30", Play.Label("play_gas_distance/Label"));
+		Assert.Equal("立即获取", Play.Label("GoldBuy/Label"));
+		Assert.Equal(DateTime.Now.ToShortDateString(), GameStatus.GetDate());
+		Play.Do("click GoldBuy", "wait 1");
+		Assert.True(Paid("GoldGift"));
+		Assert.Equal("30", Play.Label("play_gas_distance/Label"));
+		Play.Do("click CloseGoldPackage", "wait 1");
+		Assert.Null(Player.Active("goldPackage"));
+		Assert.NotEqual("30", Play.Label("play_gas_distance/Label"));
+	}
+
+	[Fact]
+	public void C24FirstRaceHelpStopsTimeUntilGoOnce()
+	{
+		Play.Start();
+		Play.Do("wait 4", "click Start_Button", "wait 1", "click Configure_Go_Button", "wait 2");
+		Assert.NotNull(Player.Active("help/GoBtn"));
+		Assert.Equal("0", Play.Label("M_Num_Label"));
+		Play.Do("click Stop_Button", "click GoBtn", "wait 1");
+		Assert.Null(Player.Active("stop_Bg"));
+		Assert.NotEqual("0", Play.Label("M_Num_Label"));
+		Play.Do("click Stop_Button", "click Stop_Again_Button", "wait 2");
+		Assert.Null(Player.Active("help"));
+		Assert.False(GameData.GetBool("IsFirst", true));
+	}
+
+	[Fact]
+	public void C25AchievementsWonInARaceShowOnTheHomeBadge()
+	{
+		Play.Start();
+		Race();
+		Play.Do("touch " + Bike + " jiayou(Clone)", "leave " + Bike + " jiayou(Clone)");
+		Assert.Equal(2, Config.achievementCount);
+		Play.Do("click Stop_Button", "click Stop_back_Button", "wait 2");
+		Assert.Equal("2", Play.Label("achievement/Child0/Number/Child0"));
+		Assert.True(GameData.GetBool("OneGasStation") && GameData.GetBool("NoCollisionCar"));
+	}
+}
