@@ -1793,7 +1793,7 @@ public class PlaySceneUI : MonoBehaviour
 				addOil();
 				saveMe.SetActive(false);
 				saveMeShow = false;
-				ComponentFactory.gamePlayModel.saveMeCount++;
+				ComponentFactory.gamePlayModel.saveMe++;
 				//判断原来道具有没有动画，有则打开新动画
 				item1_Progress.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 0;
 				item2_Progress.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 0;

@@ -49,6 +49,13 @@ public class RaceRulesTests
 		Engine.Frame();
 	}
 
+	/// <summary>A crash into the first car that can still be hit, once one is on the road.</summary>
+	static void Crash(string part)
+	{
+		Until(() => Cars().Length > 0, 0.1f);
+		Hit(part, Cars()[0]);
+	}
+
 	static GameObject[] Cars()
 	{
 		return Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "Car" && o.GetComponent<Collider>().enabled).ToArray();
@@ -75,8 +82,7 @@ public class RaceRulesTests
 		for (int hits = 0; Player.Active("GameOver") == null; hits++)
 		{
 			if (hits == 5) beforeLastHit?.Invoke();
-			Until(() => Cars().Length > 0, 0.1f);
-			Hit("FrontHit", Cars()[0]);
+			Crash("FrontHit");
 		}
 	}
 
@@ -258,5 +264,141 @@ public class RaceRulesTests
 		Play.Do("click Stop_Button", "click Stop_back_Button", "wait 2");
 		Assert.Equal("2", Play.Label("achievement/Child0/Number/Child0"));
 		Assert.True(GameData.GetBool("OneGasStation") && GameData.GetBool("NoCollisionCar"));
+	}
+
+	[Fact]
+	public void RoadblocksPayWhenHitByAMissileOrRammedUnderN2oAndLetAPhantomThrough()
+	{
+		Play.Start();
+		foreach (ItemType item in new[] { ItemType.Aim, ItemType.N2o, ItemType.Phantom }) GameStatus.AddItemNum(item, 1);
+		Race();
+		Special("randomDistance", "randomValue", "Copcar");
+		Play.Do("touch Copcar " + Bike, "click Item3_Button", "wait 0.1", "touch PolicecObstacle1(Clone)/luzhang daodan(Clone)");
+		int bounty = Num("Bounty_Label");
+		Assert.InRange(bounty, 10, 20);
+		Assert.Null(Player.Active("daodan(Clone)"));
+		Play.Do("click Item4_Button", "touch PolicecObstacle2(Clone)/luzhang " + Bike);
+		Assert.InRange(Num("Bounty_Label") - bounty, 10, 20);
+		bounty = Num("Bounty_Label");
+		Until(() => !ComponentFactory.motoManager.motoControl.isN2O);
+		Play.Do("click Item1_Button", "touch PolicecObstacle3(Clone)/luzhang " + Bike, "wait 0.1");
+		Assert.Equal(bounty, Num("Bounty_Label"));
+		Assert.True(Player.Active("PolicecObstacle3(Clone)/luzhang").GetComponent<BoxCollider>().isTrigger);
+	}
+
+	[Fact]
+	public void CrashesAreIgnoredUnderN2oAndACrashCostsTheNextStationsCleanRideAchievement()
+	{
+		Play.Start();
+		GameStatus.AddItemNum(ItemType.N2o, 1);
+		Race();
+		Play.Do("wait 3", "click Item4_Button", "wait 0.5");
+		int fast = Num("KM_Label");
+		Hit("FrontHit", Cars()[0]);
+		Assert.True(Num("KM_Label") >= fast);
+		Until(() => !ComponentFactory.motoManager.motoControl.isN2O && !ComponentFactory.motoManager.motoControl.isN2OSpeed);
+		Hit("LeftHit", Cars()[0]);
+		Assert.InRange(Num("KM_Label"), 14, 15);
+		string station = Bike + " jiayou(Clone)";
+		Play.Do("touch " + station, "leave " + station);
+		Assert.True(GameData.GetBool("OneGasStation"));
+		Assert.False(GameData.GetBool("NoCollisionCar"));
+		Play.Do("touch " + station, "leave " + station);
+		Assert.True(GameData.GetBool("NoCollisionCar"));
+		Assert.Equal(2, ComponentFactory.gamePlayModel.jiayouCount);
+	}
+
+	[Fact]
+	public void RetrogradeCrashesSwitchOffTheCarAndTheSmokeStartsBelowThirtyPercent()
+	{
+		Play.Start();
+		GameStatus.UnLockScene(3);
+		GameStatus.SetCurrentScene(3);
+		Race();
+		Until(() => Cars().Length > 0, 0.1f);
+		GameObject car = Cars()[0];
+		Hit("FrontHit", car);
+		Hit("BackHit", car);
+		Assert.Equal("83", Play.Label("Tank_Label"));
+		Assert.False(car.GetComponent<Collider>().enabled);
+		ParticleEmitter smoke = Player.Active(Bike).transform.FindChild("DestoryFront").GetChild(0).GetComponent<ParticleEmitter>();
+		for (int hits = 1; hits < 4; hits++) Crash("FrontHit");
+		Assert.Equal("33", Play.Label("Tank_Label"));
+		Assert.False(smoke.emit);
+		Crash("FrontHit");
+		Assert.Equal("16", Play.Label("Tank_Label"));
+		Assert.True(smoke.emit);
+	}
+
+	[Fact]
+	public void TheRescuePriceRisesWithEachRescueOfTheRun()
+	{
+		Play.Start();
+		GameStatus.AddItemNum(ItemType.Gas, 2);
+		Race();
+		Play.Do("click Cannel");
+		Assert.Null(Player.Active("GameOver"));
+		foreach (string price in new[] { "1000 play_gold", "2000 play_gold" })
+		{
+			Until(() => Player.Active("SaveMe_Button") != null);
+			Assert.Equal(price, Play.Label("SaveMe_Gold/Label") + " " + Player.Active("SaveMe_Gold").GetComponent<UISprite>().spriteName);
+			Play.Do("click SaveMe_Button");
+		}
+		Assert.Equal(2, GameData.GetInt("SaveMe"));
+		Assert.Equal(0, GameStatus.GetItemNum(ItemType.Gas));
+	}
+
+	[Fact]
+	public void ResultsAddStationAndRetrogradeBonusesAndKeepTheBestFiveRuns()
+	{
+		Play.Start();
+		GameStatus.SetDistanceRank("[{distance:100000,moto:2,rank:1,playerName:a},{distance:50000,moto:2,rank:2,playerName:b},"
+			+ "{distance:1,moto:2,rank:3,playerName:c},{distance:1,moto:2,rank:4,playerName:d},{distance:0,moto:2,rank:5,playerName:e}]");
+		GameStatus.SetBountyRank("[{moto:2,rank:1,reward:9000,playerName:a}{moto:2,rank:2,reward:8000,playerName:b}]");
+		RetrogradeWreck(() => Play.Do("touch " + Bike + " jiayou(Clone)", "leave " + Bike + " jiayou(Clone)"));
+		int m = Num("GameOver_Score_Label");
+		Assert.Equal("1 x 50", Play.Label("Play_Label/Gold_Label"));
+		string[] gold = Play.Label("Total_Label/Gold_Label").Split('+');
+		Assert.Equal(50 + Num("Distance_Label/Gold_Label"), int.Parse(gold[0]));
+		Assert.Equal((int)(int.Parse(gold[0]) * 0.3f), int.Parse(gold[1]));
+		Assert.Equal(int.Parse(gold[0]) + int.Parse(gold[1]), GameStatus.GetTotalGold());
+		var ranks = GameStatus.JsonParseRecord(GameStatus.GetDistanceRank());
+		Assert.Equal(new[] { "100000", "50000", m.ToString(), "1", "1" }, ranks.Select(r => r["distance"].ToString()));
+		Assert.Equal(new[] { "1", "2", "3", "4", "5" }, ranks.Select(r => r["rank"].ToString()));
+		Assert.Equal(new[] { "9000", "8000", GameStatus.GetTotalReward().ToString() }, GameStatus.JsonParseRecord(GameStatus.GetBountyRank()).Select(r => r["reward"].ToString()));
+	}
+
+	[Fact]
+	public void TheBossRaceHelpShowsOnTheFirstThirdAndFifthStartAndItsPauseHasNoRestart()
+	{
+		Play.Start();
+		GameData.SetInt("IsChallenge", 1);
+		BossRace();
+		Assert.Null(Player.Active("challengeHelp"));
+		Play.Do("click Stop_Button", "click Stop_Again_Button", "wait 1");
+		Assert.NotNull(Player.Active("stop_Bg"));
+		Assert.NotNull(Player.Active("Stop_Again_Button/Sprite"));
+		Play.Do("click Stop_back_Button", "wait 2");
+		GameStatus.ChangeCurrentGold(2000, true);
+		Play.Do("click Challenge1_Button", "wait 1");
+		Assert.NotNull(Player.Active("challengeHelp"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(3, GameData.GetInt("IsChallenge"));
+	}
+
+	[Fact]
+	public void PauseRestartBanksTheRunsCoinsAndTheSoundSwitchResumes()
+	{
+		Play.Start();
+		Race();
+		Until(() => Player.Active("Coins(Clone)") != null, 0.1f);
+		Play.Do("touch " + Bike + " Coins(Clone)", "click Stop_Button", "click Stop_Sound_Button", "wait 1");
+		Assert.False(GameStatus.GetSoundStatus());
+		Assert.Null(Player.Active("stop_Bg"));
+		Assert.Equal(0, GameStatus.GetTotalGold());
+		Play.Do("click Stop_Button", "click Stop_Again_Button", "wait 1");
+		Assert.Equal(1, GameStatus.GetTotalGold());
+		Assert.Equal("Scene1", Engine.LoadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 }
