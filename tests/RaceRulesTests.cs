@@ -141,9 +141,9 @@ public class RaceRulesTests
 	public void C16RetrogradeDurabilityFallsWithEachCrashAndEndsTheRunAtZero()
 	{
 		Play.Start();
-		string[] tank = new string[6];
-		RetrogradeWreck(() => tank[5] = Play.Label("Tank_Label"));
-		Assert.Equal("16", tank[5]);
+		string low = null;
+		RetrogradeWreck(() => low = Play.Label("Tank_Label"));
+		Assert.Equal("16", low);
 		Assert.Equal("0", Play.Label("Tank_Label"));
 		Assert.Equal(Play.Label("M_Num_Label"), Play.Label("GameOver_Score_Label"));
 		Assert.Equal("赏金加成:130%", Play.Label("Play_BountyAddition/Label"));
@@ -369,7 +369,7 @@ public class RaceRulesTests
 	}
 
 	[Fact]
-	public void TheBossRaceHelpShowsOnTheFirstThirdAndFifthStartAndItsPauseHasNoRestart()
+	public void TheBossRaceHelpShowsOnTheFirstThirdAndFifthStartThereIsNoRestartAndWearFailsIt()
 	{
 		Play.Start();
 		GameData.SetInt("IsChallenge", 1);
@@ -384,6 +384,11 @@ public class RaceRulesTests
 		Assert.NotNull(Player.Active("challengeHelp"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(3, GameData.GetInt("IsChallenge"));
+		Play.Do("click GoBtn");
+		for (int hits = 0; hits < 6; hits++) Crash("FrontHit");
+		Play.Do("wait 1");
+		Assert.Equal(StringConfig.Challenge_Fail_Btn, Play.Label("Challenge_Bg/Title"));
+		Assert.Equal("0", Play.Label("Tank_Label"));
 	}
 
 	[Fact]
