@@ -33,6 +33,10 @@ public class HomeTests
 		Play.Do("wait 0.26");
 		Assert.Equal("Loading..", Play.Label("Splash/Label"));
 		Assert.Equal("logo_cn_bg", Player.Active("Logo_Bg").GetComponent<UITexture>().mainTexture.name);
+		Play.Do("wait 3");
+		Assert.Equal(SceneMode.HomePageMode, Config.currentMode);
+		Assert.False(Shown("Splash"));
+		Assert.Contains("UI Root/bounty/Label: 0", Player.Screen());
 	}
 
 	[Fact]
