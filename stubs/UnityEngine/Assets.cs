@@ -68,10 +68,7 @@ namespace UnityEngine
         public int height { get; private set; }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -100,16 +97,14 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        /// <summary>Plays a one-shot clip: there is no sound device, so it only counts.</summary>
-        public void PlayOneShot(AudioClip clip) { OneShots++; }
-        public int OneShots { get; private set; }
+        /// <summary>There is no sound device: a one-shot clip ends as it starts.</summary>
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Camera : Behaviour

@@ -66,7 +66,7 @@ namespace UnityEngine
 
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
@@ -77,7 +77,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -91,16 +90,10 @@ namespace UnityEngine
             set { localRot = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
         public Vector3 lossyScale
         {
             get { return parentValue == null ? localScl : Vector3.Scale(parentValue.lossyScale, localScl); }
         }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -133,7 +126,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return parentValue == null ? this : parentValue.root; } }
         public int childCount { get { return children.Count; } }
 
         /// <summary>A direct child by name, inactive ones included; on stand-in content a missing child is made blank.</summary>
@@ -145,17 +137,6 @@ namespace UnityEngine
             return Placeholders.Child(gameObject, name).transform;
         }
 
-        public Transform Find(string name)
-        {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
-            {
-                t = t.FindChild(part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-
         public Transform GetChild(int index)
         {
             while (gameObject.blank && index >= children.Count) Placeholders.Child(gameObject, "Child" + children.Count);
@@ -164,7 +145,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 v) { Translate(v, Space.Self); }
         public void Translate(Vector3 v, Space space) { position = position + (space == Space.Self ? rotation * v : v); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
         public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
@@ -174,17 +154,5 @@ namespace UnityEngine
             else rotation = Quaternion.Euler(euler) * rotation;
         }
         public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 target)
-        {
-            Vector3 d = (target - position).normalized;
-            if (d == Vector3.zero) return;
-            float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
-            float pitch = (float)(-Math.Asin(Math.Max(-1f, Math.Min(1f, d.y))) * 180 / Math.PI);
-            rotation = Quaternion.Euler(pitch, yaw, 0);
-        }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 }

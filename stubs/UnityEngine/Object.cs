@@ -33,20 +33,17 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Engine.ScheduleDestroy(obj, t); }
 
+        /// <summary>A deep copy of a GameObject (the game instantiates GameObjects only).</summary>
         public static Object Instantiate(Object original)
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = Cloner.Clone(src);
-            return original is GameObject ? copy : (Object)copy.components[src.components.IndexOf((Component)original)];
+            return Cloner.Clone((GameObject)original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = Cloner.Clone(src, position, rotation);
-            return original is GameObject ? copy : (Object)copy.components[src.components.IndexOf((Component)original)];
+            return Cloner.Clone((GameObject)original, position, rotation);
         }
     }
 
@@ -185,8 +182,6 @@ namespace UnityEngine
         {
             return Engine.objects.FirstOrDefault(o => !o.destroyed && o.tag == tag && o.activeInHierarchy);
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {

@@ -15,13 +15,11 @@ namespace UnityEngine
         FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
     }
 
+    /// <summary>A body of unit mass.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1;
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -33,16 +31,14 @@ namespace UnityEngine
         {
             switch (mode)
             {
-                case ForceMode.Force: return f * (Time.fixedDeltaTime / mass);
+                case ForceMode.Force:
                 case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-                case ForceMode.Impulse: return f / mass;
                 default: return f;
             }
         }
 
         internal void Integrate(float dt)
         {
-            if (isKinematic) return;
             Vector3 v = velocity;
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
             if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
@@ -52,7 +48,7 @@ namespace UnityEngine
             if ((constraints & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;
             if ((constraints & RigidbodyConstraints.FreezeRotationY) != 0) w.y = 0;
             if ((constraints & RigidbodyConstraints.FreezeRotationZ) != 0) w.z = 0;
-            if (w != Vector3.zero) transform.rotation = Quaternion.Euler(w * (dt * 180f / Mathf.PI)) * transform.rotation;
+            if (w != Vector3.zero) transform.rotation = Quaternion.Euler(w * (dt * 180f / (float)Math.PI)) * transform.rotation;
         }
     }
 
@@ -61,23 +57,15 @@ namespace UnityEngine
         bool enabledValue = true;
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return Physics.Body(gameObject); } }
     }
 
-    public class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-    }
+    public class BoxCollider : Collider { }
 
     public class Collision
     {
-        internal Collision(Collider other, Vector3 relativeVelocity) { collider = other; this.relativeVelocity = relativeVelocity; }
-        public Collider collider { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-        public Vector3 relativeVelocity { get; private set; }
+        readonly Collider other;
+        internal Collision(Collider other) { this.other = other; }
+        public GameObject gameObject { get { return other.gameObject; } }
     }
 
     public static class Physics
@@ -114,9 +102,8 @@ namespace UnityEngine
 
         static void Send(GameObject target, Collider other, Collider own, bool trigger, string phase)
         {
-            Rigidbody mine = Body(target), theirs = other.attachedRigidbody;
-            Vector3 relative = (mine == null ? Vector3.zero : mine.velocity) - (theirs == null ? Vector3.zero : theirs.velocity);
-            object arg = trigger ? (object)other : new Collision(other, relative);
+            Rigidbody mine = Body(target);
+            object arg = trigger ? (object)other : new Collision(other);
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
             Notify(target, message, arg);
             if (mine != null && mine.gameObject != target) Notify(mine.gameObject, message, arg);
