@@ -96,7 +96,11 @@ namespace Host
                         Trigger(Child(root, "TaxiTopTrigger", typeof(TaxiTopTrigger)));
                     }
                     if (car == "Bus") Trigger(Child(root, "BusTopTrigger", typeof(BusTopTrigger)));
-                    if (car == "Copcar") Trigger(Child(root, "Copcar", typeof(PoliceTrigger)));
+                    if (car == "Copcar")
+                    {
+                        root.AddComponent<PoliceSoundManager>();
+                        Trigger(Child(root, "Copcar", typeof(PoliceTrigger)));
+                    }
                     if (car == "ArmoredCar")
                     {
                         Trigger(Child(root, "YunChaoTrigger", typeof(YunChaoTrigger)));

@@ -94,6 +94,9 @@ public class RaceRulesTests
 		Race();
 		Special("randomDistance", "randomValue", "Copcar");
 		Assert.Equal("警车出现，小心路障！", Play.Label("GameTips/Child0/Child0"));
+		GameStatus.SetSoundStatus(false);
+		Play.Do("wait 0.1");
+		Assert.Equal(0, Player.Active("Copcar(Clone)").GetComponent<AudioSource>().volume);
 		Play.Do("touch Copcar " + Bike);
 		Assert.True(ComponentFactory.carManager.isPause);
 		Assert.Equal(5, Engine.Objects.Count(o => o.activeInHierarchy && o.name.StartsWith("PolicecObstacle")));

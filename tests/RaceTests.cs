@@ -248,7 +248,7 @@ public class RaceTests
 		Play.Do("wait 4", "click Item1_Button");
 		Assert.True(Engine.Objects.Where(o => o.tag == "Car").All(o => o.GetComponent<BoxCollider>().isTrigger));
 		Play.Do("wait 8.5");
-		Assert.False(Engine.Objects.Where(o => o.tag == "Car").Any(o => o.GetComponent<BoxCollider>().isTrigger));
+		Assert.DoesNotContain(Engine.Objects.Where(o => o.tag == "Car"), o => o.GetComponent<BoxCollider>().isTrigger);
 	}
 
 	[Fact]
