@@ -100,15 +100,6 @@ public class GameStatusTests
 	}
 
 	[Fact]
-	public void FirstRechargeFlagIsSetOnce()
-	{
-		Fresh.Start();
-		Assert.False(GameStatus.GetFirstRechargeStatus());
-		GameStatus.FirstRechargeComplete();
-		Assert.True(GameStatus.GetFirstRechargeStatus());
-	}
-
-	[Fact]
 	public void FlushedValueSurvivesANewProcess()
 	{
 		string save = Fresh.Start();

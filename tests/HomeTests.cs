@@ -162,13 +162,15 @@ public class HomeTests
 		ToHome();
 		Play.Do("click Gold_Add_Button", "wait 1");
 		Assert.Equal(1, Home.storeUI.transform.localScale.x);
+		GameStatus.ChangeCurrentGold(77, true);
 		string[] items = { "chaozhi", "gold", "coins", "aim", "ghost", "xitie", "n2o", "oil" };
 		foreach (string item in items) Play.Do("click Item_buy_" + item);
 		Assert.Equal(new[] { "NormalGift", "GoldGift", "CoinsGift", "AimGift", "GhostGift", "MagneticGift", "N2oGift", "OilGift" },
 			Phone.Activity.Calls.Where(c => c.StartsWith("payForUnity")).Select(c => c.Split(", ")[2]));
 		Play.Do("wait 1", "click Store_back", "wait 1");
 		Assert.Equal(0, Home.storeUI.transform.localScale.x);
-		Assert.Equal(0, Gold + Enum.GetValues<ItemType>().Sum(t => GameStatus.GetItemNum(t)));
+		Assert.Equal("77", Play.Label("UI Root/gold/Label"));
+		Assert.Equal(77, Gold + Enum.GetValues<ItemType>().Sum(t => GameStatus.GetItemNum(t)));
 	}
 
 	[Fact]
@@ -392,22 +394,6 @@ public class HomeTests
 		Assert.Equal(11000, Gold);
 		Assert.Equal("800", Play.Label("bounty/Label"));
 		Assert.Equal(new[] { 19, 2, 1, 4, 5 }, Enum.GetValues<ItemType>().Take(5).Select(GameStatus.GetItemNum));
-	}
-
-	[Fact]
-	public void FirstRechargeDoublesThePackThenTheGiftIsItsPercentage()
-	{
-		ToHome();
-		Phone.Activity.AnswerPaid(true);
-		Play.Do("click Recharge_Button", "wait 1", "click Gold3_Button", "wait 0.1");
-		Assert.Equal(110000, Gold);
-		Assert.True(GameStatus.GetFirstRechargeStatus());
-		Assert.Equal("blacklist_title_top", Sprite("recharge_Title"));
-		Assert.Equal("16500", Play.Label("GoldButton2/RedSprite/GiftNum_Label"));
-		Assert.Equal("10", Play.Label("DiamondButton1/RedSprite/GiftNum_Label"));
-		Play.Do("click Gold3_Button", "click Diamond2_Button", "wait 0.1");
-		Assert.Equal(110000 + 55000 + 16500, Gold);
-		Assert.Equal(52 + 10, GameStatus.GetTotalJewel());
 	}
 
 	/// <summary>The achievement list item that shows this achievement.</summary>

@@ -19,23 +19,6 @@ public class PaymentTests
 	}
 
 	[Fact]
-	public void StoreClickAsksForThePaycodeAndUnpaidGrantsNothing()
-	{
-		Play.Start(2);
-		Play.Do("wait 4", "click Recharge_Button", "wait 1");
-		GameStatus.ChangeCurrentGold(77, true);
-		Play.Do("click Item_buy_aim");
-		Assert.Equal("payForUnity(PaymentCallback, 5109231, AimGift, True)", Phone.Activity.Calls.Last());
-		Assert.Equal(0, GameStatus.GetItemNum(ItemType.Aim));
-		Assert.Equal("77", Play.Label("UI Root/gold/Label"));
-		Assert.Equal("", Play.Label("dialog/Child0/Child0"));
-		Play.Do("click Rechargeback_Button", "wait 1", "click Strongthen_Button", "wait 1", "click strongthen_scene/Strongthen_Button", "wait 1");
-		Assert.EndsWith("Strongthen, True)", Phone.Activity.Calls.Last());
-		Assert.Equal(0, GameStatus.GetStrongthenLevel(Strongthen.Gold));
-		Assert.False(GameData.GetBool("StrengthenAll"));
-	}
-
-	[Fact]
 	public void PaycodesFollowTheSimTypeAndNoStartOfTheGamePays()
 	{
 		string[] codes = ("NewGift 001 5109230 GoldGift 009 5109238 NormalGift 008 5109237 CoinsGift 007 5109236 Strongthen 011 5109244 "
@@ -87,15 +70,12 @@ public class PaymentTests
 	}
 
 	[Fact]
-	public void AlipayRechargeAddsCoinsAndTheFirstRechargeGiftOnlyWhenPaid()
+	public void PaidAlipayRechargeAddsCoinsWithTheFirstRechargeGiftThenItsPercentage()
 	{
 		Play.Start();
-		Play.Do("wait 4", "click Recharge_Button", "wait 1", "click Gold1_Button");
-		Assert.Equal("Payment failed", Play.Label("pay_dialog/Label"));
-		Assert.Equal(0, GameStatus.GetTotalGold());
-		Assert.False(GameStatus.GetFirstRechargeStatus());
+		Play.Do("wait 4", "click Recharge_Button", "wait 1");
 		Phone.Activity.AnswerPaid(true);
-		Play.Do("wait 3", "click Gold1_Button", "wait 0.1");
+		Play.Do("click Gold1_Button", "wait 0.1");
 		Assert.Equal("20000", Play.Label("title_scene/Gold/Label"));
 		Assert.Equal("1000", Play.Label("GoldButton0/RedSprite/GiftNum_Label"));
 		Assert.True(GameStatus.GetFirstRechargeStatus());

@@ -6,15 +6,11 @@ using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
     public GameObject target;
     public string functionName = "";
-    public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren;
 
     void OnClick()
     {
-        if (trigger != Trigger.OnClick) return;
         GameObject to = target == null ? gameObject : target;
         if (functionName.Length > 0) to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
         else UICamera.Handle(to, gameObject);

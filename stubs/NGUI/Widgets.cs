@@ -34,7 +34,6 @@ public class UITexture : UIWidget
 public class UIPanel : MonoBehaviour
 {
     public Vector4 baseClipRegion;
-    public float alpha = 1f;
 }
 
 public class UIProgressBar : MonoBehaviour
@@ -79,7 +78,7 @@ public static class RealTime
 
 public static class NGUITools
 {
-    /// <summary>Instantiates prefab under parent with identity local position, rotation and scale, and the parent's layer.</summary>
+    /// <summary>Instantiates prefab under parent with identity local position, rotation and scale.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = (GameObject)Object.Instantiate(prefab);
@@ -87,7 +86,6 @@ public static class NGUITools
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
         go.transform.localScale = Vector3.one;
-        go.layer = parent.layer;
         return go;
     }
 }

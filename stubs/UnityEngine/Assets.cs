@@ -13,8 +13,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        /// <summary>Folder that holds the data files (Resources/&lt;path&gt;.xml); defaults beside the program.</summary>
-        public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>The data files (Resources/&lt;path&gt;.xml) are copied beside the program.</summary>
+        static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>Declares what the prefab at path carries (its scripts, tag, named children); built once when first loaded.</summary>
         public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
@@ -74,7 +74,6 @@ namespace UnityEngine
     {
         public Shader shader { get; set; } = new Shader { name = "Diffuse" };
         public Texture2D mainTexture { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class Renderer : Component
@@ -83,7 +82,6 @@ namespace UnityEngine
         Material[] mats = { new Material { name = "material0" }, new Material { name = "material1" } };
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material material { get { return mats[0]; } set { mats[0] = value; } }
     }
 
     public class MeshRenderer : Renderer { }

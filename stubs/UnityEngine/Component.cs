@@ -16,8 +16,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
-        public Collider collider { get { return owner.collider; } }
-        public Renderer renderer { get { return owner.renderer; } }
         public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
         public Camera camera { get { return owner.camera; } }
         public AudioSource audio { get { return owner.audio; } }

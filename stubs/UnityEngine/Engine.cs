@@ -242,10 +242,10 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour target, string method, float delay) { invokes.Add((target, method, time + delay)); }
 
         /// <summary>Runs an action after the given seconds of scaled time (stand-ins' own delays).</summary>
-        public static void After(float seconds, Action action) { timers.Add((action, time + seconds)); }
+        internal static void After(float seconds, Action action) { timers.Add((action, time + seconds)); }
 
         /// <summary>Runs an action at the end of the current frame (answers from the phone).</summary>
-        public static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
+        internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
 
         internal static void ScheduleDestroy(Object obj, float delay)
         {

@@ -76,7 +76,6 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get { return tagValue; } set { tagValue = value; } }
-        public int layer { get; set; }
 
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy
@@ -100,8 +99,6 @@ namespace UnityEngine
         }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -244,7 +241,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, src.blank, false) { tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name, src.blank, false) { tag = src.tag };
             go.activeSelfValue = src.activeSelfValue;
             go.scripted = src.scripted;
             map[src] = go;
@@ -321,9 +318,6 @@ namespace UnityEngine
             { typeof(Renderer), typeof(MeshRenderer) },
         };
 
-        /// <summary>Fields, by "Script.field", that the scene leaves empty because the game's code assigns them.</summary>
-        public static readonly HashSet<string> Unset = new HashSet<string>();
-
         internal static void Fill(Component c)
         {
             if (c.GetType().Assembly == typeof(Object).Assembly) return;
@@ -331,7 +325,7 @@ namespace UnityEngine
             {
                 if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(c) != null) continue;
                 Type t = f.FieldType;
-                if (Unset.Contains(c.GetType().Name + "." + f.Name) || typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(Object).Assembly) continue;
+                if (typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(Object).Assembly) continue;
                 if (t.IsArray && ArrayCounts.TryGetValue(c.GetType().Name + "." + f.Name, out int n))
                 {
                     Array a = Array.CreateInstance(t.GetElementType(), n);
