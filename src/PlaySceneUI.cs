@@ -721,8 +721,8 @@ public class PlaySceneUI : MonoBehaviour
 						item3_Progress.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 1;
 						item4_Progress.transform.FindChild("Background").GetComponent<UISprite>().fillAmount = 1;
 						// The first two rescues are priced in gold and later ones in diamonds.
-						// Config.saveMe is indexed by the rescue count, so it needs an entry for
-						// every count that can be reached.
+						// Config.saveMe is indexed by the rescue count; past its last entry the last
+						// price holds.
 						if(ComponentFactory.gamePlayModel.saveMe == 0 || ComponentFactory.gamePlayModel.saveMe == 1)
 						{
 							saveMe.transform.FindChild("SaveMe_Gold").GetComponent<UISprite>().spriteName = "play_gold";
@@ -732,7 +732,7 @@ public class PlaySceneUI : MonoBehaviour
 							saveMe.transform.FindChild("SaveMe_Gold").GetComponent<UISprite>().spriteName = "play_diamond";
 						}
 						saveMe.transform.FindChild("SaveMe_Gold").FindChild("Label").GetComponent<UILabel>().text = 
-							Config.saveMe[ComponentFactory.gamePlayModel.saveMe].ToString();
+							Config.saveMe[Mathf.Min(ComponentFactory.gamePlayModel.saveMe, Config.saveMe.Length - 1)].ToString();
 						saveMe.transform.FindChild("SaveMe_Button").FindChild("Label").GetComponent<UILabel>().text = 
 							StringConfig.SaveMe_Label + "(" + GameStatus.GetItemNum(ItemType.Gas) + ")";
 						ComponentFactory.motoManager.motoControl.StartSaveMe();

@@ -337,17 +337,18 @@ public class RaceRulesTests
 	public void TheRescuePriceRisesWithEachRescueOfTheRun()
 	{
 		Play.Start();
-		GameStatus.AddItemNum(ItemType.Gas, 2);
+		GameStatus.AddItemNum(ItemType.Gas, 9);
 		Race();
 		Play.Do("click Cannel");
 		Assert.Null(Player.Active("GameOver"));
-		foreach (string price in new[] { "1000 play_gold", "2000 play_gold" })
+		foreach (string price in new[] { "1000 play_gold", "2000 play_gold", "5 play_diamond", "5 play_diamond", "10 play_diamond",
+			"10 play_diamond", "20 play_diamond", "40 play_diamond", "40 play_diamond" })
 		{
 			Until(() => Player.Active("SaveMe_Button") != null);
 			Assert.Equal(price, Play.Label("SaveMe_Gold/Label") + " " + Player.Active("SaveMe_Gold").GetComponent<UISprite>().spriteName);
 			Play.Do("click SaveMe_Button");
 		}
-		Assert.Equal(2, GameData.GetInt("SaveMe"));
+		Assert.Equal(9, GameData.GetInt("SaveMe"));
 		Assert.Equal(0, GameStatus.GetItemNum(ItemType.Gas));
 	}
 
