@@ -180,10 +180,15 @@ public class HomeTests
 		Play.Do("click Recharge_Button", "wait 1");
 		Assert.Equal("10000", Play.Label("GoldButton0/RedSprite/GiftNum_Label"));
 		Assert.Equal("2元", Play.Label("GoldButton0/Money_Label"));
-		Play.Do("click Gold1_Button", "wait 0.1");
+		foreach (string button in new[] { "Gold1_Button", "Diamond2_Button" })
+		{
+			Play.Do("click " + button, "wait 0.1");
+			Assert.Equal("Payment failed", Play.Label("pay_dialog/Label"));
+			Play.Do("wait 2");
+			Assert.Null(Player.Active("pay_dialog"));
+		}
 		Assert.Contains("buyCoinsForAlipay(2, 10000, 0)", Phone.Activity.Calls);
-		Assert.Equal("Payment failed", Play.Label("pay_dialog/Label"));
-		Assert.Equal(0, Gold);
+		Assert.Equal(0, Gold + GameStatus.GetTotalJewel());
 		Assert.False(GameStatus.GetFirstRechargeStatus());
 	}
 

@@ -32,7 +32,9 @@ namespace Phone
                     Answer((string)args[0], "PaymentResult", paid ? "OK" : "FAIL");
                     return null;
                 case "buyCoinsForAlipay":
-                    // args: price, amount, pack index (0-4 gold, 5-9 diamonds).
+                    // args: price, amount, pack index (0-4 gold, 5-9 diamonds). The activity opens the pay dialog, then answers.
+                    Engine.Log.WriteLine("[phone] Alipay purchase pack " + args[2] + ", " + args[1] + " for " + args[0] + " yuan: " + (paid ? "paid" : "unpaid"));
+                    Answer("Recharge_CallBack", "dialog_wait", null);
                     if (!paid) Answer("Recharge_CallBack", "dialog_PayFailed", "Payment failed");
                     else Answer("Recharge_CallBack", int.Parse(args[2].ToString()) < 5 ? "CoinsResult" : "JewelsResult", "success");
                     return null;
