@@ -213,6 +213,8 @@ namespace Host
             store.transform.localScale = Vector3.zero;
             home.storeList.transform.localScale = Vector3.zero;
             home.DuihuanDialog.transform.localScale = Vector3.zero;
+            // The exchange code's input, where a code is typed before the first submit.
+            home.DuihuanDialog.transform.GetChild(0).FindChild("Name_Input").FindChild("Label").GetComponent<UILabel>();
             foreach (GameObject hidden in new[] { home.rankList_scene, home.updateName, home.novicePackage, home.goldPackage, home.rateView, dialog.transform.GetChild(0).gameObject })
                 hidden.SetActive(false);
 
@@ -231,6 +233,9 @@ namespace Host
             Wire(chooseUI, "back", configureUI.back);
             Wire(chooseUI, "dialog", dialog);
             Wire(chooseUI, "title_scene", title);
+            // ChooseMotoUI answers its arrows by these names.
+            chooseUI.choose_Left.name = "Choose_Left_Button";
+            chooseUI.choose_Right.name = "Choose_Right_Button";
             AchievementUI achievementUI = achievement.GetComponent<AchievementUI>();
             Wire(achievementUI, "dialog", dialog);
             Wire(achievementUI, "title_scene", title);

@@ -97,7 +97,9 @@ public class ConfigureTests
 	{
 		Play.Start();
 		GameStatus.UnLockMoto(2);
-		ToGarage("click Choose_Right_Button");
+		ToGarage();
+		Assert.Equal("Choose_Left_Button does not take clicks now\n", Play.Do("click Choose_Left_Button"));
+		Play.Do("click Choose_Right_Button");
 		Assert.Equal("路霸", Play.Label("title_Down/motoName_Label"));
 		Assert.Equal("消耗20000金币解锁。", Play.Label("locked/Label2"));
 		Assert.Equal(1, GameStatus.GetCurrentMoto());
@@ -105,6 +107,9 @@ public class ConfigureTests
 		Assert.Equal("145", Play.Label("SpeedValue"));
 		Assert.Null(Player.Active("chooseCar_scene/buyCar"));
 		Assert.Equal(3, GameStatus.GetCurrentMoto());
+		for (int i = 4; i <= 10; i++) Play.Do("wait 1", "click Choose_Right_Button");
+		Assert.Equal("Choose_Right_Button does not take clicks now\n", Play.Do("wait 1", "click Choose_Right_Button"));
+		Assert.Equal("玫瑰", Play.Label("title_Down/motoName_Label"));
 		Play.Do("click Back_Button", "wait 1");
 		Assert.Equal("怒火", Play.Label("configure_scene/motoName_Label"));
 		Assert.Null(Player.Active("chooseCar_scene"));

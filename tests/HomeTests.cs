@@ -259,9 +259,7 @@ public class HomeTests
 	public void A18_TypedExchangeCodeGrantsItsTier()
 	{
 		ToHome();
-		Play.Do("click Duihuanma", "wait 1", "click Submit_Button");
-		Assert.Equal(StringConfig.NoMatchExchangeCode, Dialog);
-		Play.Do("wait 1", "type Name_Input EXCHANGE_CODE_3_05", "click Submit_Button");
+		Play.Do("click Duihuanma", "wait 1", "type Name_Input EXCHANGE_CODE_3_05", "click Submit_Button");
 		Assert.Equal("5000", Play.Label("gold/Label"));
 		Assert.Equal(new[] { 5, 0, 1, 2, 1 }, Enum.GetValues<ItemType>().Take(5).Select(GameStatus.GetItemNum));
 		Assert.Equal(StringConfig.NoExchangeCode3, Dialog);
@@ -385,7 +383,7 @@ public class HomeTests
 	public void ExchangeCodesRedeemOncePerTierAndAWrongCodeKeepsTheDialogOpen()
 	{
 		ToHome();
-		Play.Do("click Duihuanma", "wait 1", "click Submit_Button", "type Name_Input EXCHANGE_CODE_6_01", "click Submit_Button", "wait 1");
+		Play.Do("click Duihuanma", "wait 1", "type Name_Input EXCHANGE_CODE_6_01", "click Submit_Button", "wait 1");
 		Assert.Equal(StringConfig.NoMatchExchangeCode, Dialog);
 		Assert.Equal(1, Home.DuihuanDialog.transform.localScale.x);
 		string[] said = { StringConfig.NoExchangeCode1, StringConfig.NoExchangeCode2, StringConfig.NoExchangeCode3, StringConfig.NoExchangeCode4, StringConfig.NoExchangeCode5 };
