@@ -309,6 +309,8 @@ public class AchievementUI : MonoBehaviour
                 UILabel label = button.transform.GetChild(0).GetComponent<UILabel>();
                 label.text = StringConfig.Achievement_Receive_Label;
                 label.color = Color.gray;
+                // Its collider goes off at once, as on a rebuilt claimed item, so it cannot pay twice.
+                button.GetComponent<BoxCollider>().enabled = false;
                 // The claimed state is persisted under the name plus "isReceive", the same key
                 // that TestAchievement reads.
                 GameData.SetBool(achievementModelList[i].name + "isReceive", achievementModelList[i].isReceive);
@@ -317,8 +319,8 @@ public class AchievementUI : MonoBehaviour
             }
         }
 
-        // The item is not rebuilt here; it is only greyed in place until the list is next
-        // initialised.
+        // The item is not rebuilt here; it is only greyed and made unclickable in place until the
+        // list is next initialised.
         ngui_ui_grid.repositionNow = true;
     }
 

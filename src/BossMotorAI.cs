@@ -135,9 +135,8 @@ public class BossMotorAI : MonoBehaviour
             {
                 if (index != 7 && index != 8)
                 {
-                    // Applies every frame in this band, so the limit keeps shrinking geometrically
-                    // (0.85, 0.72, 0.61 ...) while it stays here.
-                    limitSpeed = limitSpeed * 0.85f;
+                    // Eases off to 85 % of the original limit, held while the boss stays here.
+                    limitSpeed = oriLimitSpeed * 0.85f;
                     currentSpeed = limitSpeed * 0.85f;
                     isInitFirst = false;
                 }

@@ -129,6 +129,11 @@ public class BusAI : MonoBehaviour
             // The car manager may change the chosen direction after checking other buses' targets
             // near nextX.
             leftOrRight = ComponentFactory.carManager.FindNextRepeatTaxi(nextX, transform.position, gameObject.GetInstanceID(), leftOrRight);
+            // Overruled to go straight, the car targets its own lane, so the turn completes there.
+            if (leftOrRight == -1)
+            {
+                nextX = transform.position.x;
+            }
 
             // Records this bus's target x under its instance id, so other buses can avoid the same
             // spot.
@@ -358,6 +363,8 @@ public class BusAI : MonoBehaviour
         // destroyed cars and bounty.
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.name == "BossAndMoto3(Clone)")
         {
+            // A car already exploding from an earlier hit is not counted or paid again.
+            bool isFirstHit = !isBomb;
             //通知车辆缓存
             if (ComponentFactory.carManager.DestorySpecialCacheByID(gameObject.GetInstanceID()))
                 GameObject.Destroy(gameObject,4f);
@@ -380,7 +387,7 @@ public class BusAI : MonoBehaviour
             isBomb = true;
             bombTime = Time.time;
             ComponentFactory.soundEffect.Boom();    //播放爆炸声
-            if (col.gameObject.tag == ElementTag.Daodan.ToString())   //只有炸弹触发才有摧毁车辆和前进值奖励
+            if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)   //只有炸弹触发才有摧毁车辆和前进值奖励
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;     //摧毁车辆数+1；
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);
@@ -514,6 +521,8 @@ public class BusAI : MonoBehaviour
         // bus.
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.tag == ElementTag.Boss2Skill.ToString()||col.gameObject.tag==ElementTag.MotoSkill.ToString())
         {
+            // A car already exploding from an earlier hit is not counted or paid again.
+            bool isFirstHit = !isBomb;
             //销毁魔法球
             GameObject.Destroy(col.gameObject);
             //通知车辆缓存
@@ -533,7 +542,7 @@ public class BusAI : MonoBehaviour
             bombTime = Time.time;
             ComponentFactory.soundEffect.Boom();    //播放爆炸声
             // Boss2Skill hits launch the bus but add nothing to the count or bounty.
-            if (col.gameObject.tag == ElementTag.Daodan.ToString())   //只有炸弹触发才有摧毁车辆和前进值奖励
+            if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)   //只有炸弹触发才有摧毁车辆和前进值奖励
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;     //摧毁车辆数+1；
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);     //前行值+100

@@ -386,16 +386,30 @@ public class CarManager : MonoBehaviour
 
             CommonAI commonAI = lastObj.GetComponent<CommonAI>();
             TaxiAI taxiAI = lastObj.GetComponent<TaxiAI>();
+            BusAI busAI = lastObj.GetComponent<BusAI>();
+            PoliceCommonAI policeAI = lastObj.GetComponent<PoliceCommonAI>();
+            YunChaoAI yunChaoAI = lastObj.GetComponent<YunChaoAI>();
 
             if (commonAI != null)
             {
-                // The category comes from the AI component's carTag. BusAI, PoliceCommonAI and
-                // YunChaoAI are not read here, so the lookup only finds CommonAI or TaxiAI.
+                // The category comes from the carTag of whichever AI component the car has.
                 lastCategory = commonAI.carTag;
             }
             else if (taxiAI != null)
             {
                 lastCategory = taxiAI.carTag;
+            }
+            else if (busAI != null)
+            {
+                lastCategory = busAI.carTag;
+            }
+            else if (policeAI != null)
+            {
+                lastCategory = policeAI.carTag;
+            }
+            else if (yunChaoAI != null)
+            {
+                lastCategory = yunChaoAI.carTag;
             }
 
             if (lastCategory.Equals(CarCategory.SmallCar.ToString()))
@@ -604,19 +618,19 @@ public class CarManager : MonoBehaviour
     {
 
         // Result codes: 0 means either side is free, 1 means left, 2 means right, and -1 means
-        // neither. The outermost lanes can turn only inward, whatever the traffic.
+        // neither. The outermost lanes can turn only inward, and only when that lane is free.
+        bool leftCheck = true;
+        bool rightCheck = true;
+
         if (positionX >= 5f)
         {
-            return 1;//向左转
+            rightCheck = false;//向左转
         }
 
         if (positionX <= -5f)
         {
-            return 2;//向右转
+            leftCheck = false;//向右转
         }
-
-        bool leftCheck = true;
-        bool rightCheck = true;
 
         foreach (KeyValuePair<int, GameObjectConfig> kvp in carCacheDictionary)
         {
@@ -635,7 +649,7 @@ public class CarManager : MonoBehaviour
                 // Police and armoured cars fall through with carMaxZ = 0.
                 float carMaxZ = 0;//后车一般为3米后边
 
-                if (decodeCategory.Equals(CarCategory.BigCar.ToString()))
+                if (decodeCategory.Equals(CarCategory.BigCar.ToString()) || decodeCategory.Equals(CarCategory.Bus.ToString()))
                 {
                     carMaxZ = carMinZ + carLength2[2] / 2;
                 }
@@ -966,7 +980,7 @@ public class CarManager : MonoBehaviour
 
                 float carMaxZ = 0;//后车一般为3米后边
 
-                if (decodeCategory.Equals(CarCategory.BigCar.ToString()))
+                if (decodeCategory.Equals(CarCategory.BigCar.ToString()) || decodeCategory.Equals(CarCategory.Bus.ToString()))
                 {
                     carMaxZ = carMinZ + carLength2[2] / 2;
                 }

@@ -377,6 +377,8 @@ public class CommonAI : MonoBehaviour
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.tag == ElementTag.Boss2Skill.ToString()
             || col.gameObject.tag == ElementTag.MotoSkill.ToString())
         {
+            // A car already exploding from an earlier hit is not counted or paid again.
+            bool isFirstHit = !isBomb;
             //回收地雷
             Destroy(col.gameObject);
             //销毁car
@@ -401,7 +403,7 @@ public class CommonAI : MonoBehaviour
             isBomb = true;
             bombTime = Time.time;
             ComponentFactory.soundEffect.Boom();
-            if (col.gameObject.tag == ElementTag.Daodan.ToString())
+            if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;                
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);
@@ -523,6 +525,8 @@ public class CommonAI : MonoBehaviour
         // bounty.
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.name == "BossAndMoto3(Clone)")
         {
+            // A car already exploding from an earlier hit is not counted or paid again.
+            bool isFirstHit = !isBomb;
             if (col.gameObject.name != "BossAndMoto3(Clone)")
             {
                 //回收地雷
@@ -550,7 +554,7 @@ public class CommonAI : MonoBehaviour
             bombTime = Time.time;
             ComponentFactory.soundEffect.Boom();
 
-            if (col.gameObject.tag == ElementTag.Daodan.ToString())
+            if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);
@@ -613,7 +617,8 @@ public class CommonAI : MonoBehaviour
             // released elsewhere.
             transform.GetChild(0).gameObject.SetActive(true);
             //销毁car
-            if (ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID()))
+            bool isReleased = ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID());
+            if (isReleased)
             {
                 Destroy(gameObject, 1);
             }
@@ -621,7 +626,8 @@ public class CommonAI : MonoBehaviour
             {
                 transform.GetChild(0).gameObject.SetActive(false);
             }
-            if (ComponentFactory.motoManager.motoControl.isUsedBoss4Skill)
+            // Only a car that this hit released pays, not one already destroyed and paid for.
+            if (ComponentFactory.motoManager.motoControl.isUsedBoss4Skill && isReleased)
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);

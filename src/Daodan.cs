@@ -12,12 +12,12 @@ public class Daodan : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		gameTime=Time.time;
-		// Read before the move below, so the launch distance of 5 is counted from the spawn z and
-		// not from the bike.
-		oriZ=transform.position.z;
 		//飞弹出现的位置也是相对于摩托车
 		Vector3 motoPos=ComponentFactory.motoManager.motoControl.GetCurPosition();
 		transform.position=new Vector3(motoPos.x,transform.position.y,motoPos.z+2);
+		// Read after the move above, so the launch distance of 5 is counted from the bike and not
+		// from the spawn z.
+		oriZ=transform.position.z;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Loads game settings from XML text assets under Resources/GameConfig. Every call loads and parses
@@ -60,9 +61,8 @@ public class DataManger {
         }
         if(node.HasAttribute("minSpeed"))
         {
-            // float.Parse uses the current culture. Under a culture whose decimal separator is a
-            // comma, a value such as "3.5" will not parse as intended.
-            motoModel.SetMinSpeed(float.Parse(node.GetAttribute("minSpeed")));
+            // The data files write decimals with a dot, so they are read the same under any culture.
+            motoModel.SetMinSpeed(float.Parse(node.GetAttribute("minSpeed"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -70,7 +70,7 @@ public class DataManger {
         }
         if(node.HasAttribute("limitSpeed"))
         {
-            motoModel.SetLimitSpeed(float.Parse(node.GetAttribute("limitSpeed")));
+            motoModel.SetLimitSpeed(float.Parse(node.GetAttribute("limitSpeed"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -78,7 +78,7 @@ public class DataManger {
         }
         if(node.HasAttribute("n2oSpeed"))
         {
-            motoModel.SetN2oSpeed(float.Parse(node.GetAttribute("n2oSpeed")));
+            motoModel.SetN2oSpeed(float.Parse(node.GetAttribute("n2oSpeed"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -86,7 +86,7 @@ public class DataManger {
         }
         if(node.HasAttribute("tank"))
         {
-            motoModel.SetMotoTank(float.Parse(node.GetAttribute("tank")));
+            motoModel.SetMotoTank(float.Parse(node.GetAttribute("tank"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -94,7 +94,7 @@ public class DataManger {
         }
         if(node.HasAttribute("life"))
         {
-            motoModel.SetMotoLife(float.Parse(node.GetAttribute("life")));
+            motoModel.SetMotoLife(float.Parse(node.GetAttribute("life"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -102,7 +102,7 @@ public class DataManger {
         }
         if(node.HasAttribute("acceleration"))
         {
-            motoModel.SetAcceleration(float.Parse(node.GetAttribute("acceleration")));
+            motoModel.SetAcceleration(float.Parse(node.GetAttribute("acceleration"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -110,7 +110,7 @@ public class DataManger {
         }
         if(node.HasAttribute("deceleration"))
         {
-            motoModel.SetDeceleration(float.Parse(node.GetAttribute("deceleration")));
+            motoModel.SetDeceleration(float.Parse(node.GetAttribute("deceleration"), CultureInfo.InvariantCulture));
         }
         else
         {
@@ -277,7 +277,7 @@ public class DataManger {
         }
         if(node.HasAttribute("obstacleInitforLeft"))
         {
-            model.leftPostion = float.Parse(node.GetAttribute("obstacleInitforLeft"));
+            model.leftPostion = float.Parse(node.GetAttribute("obstacleInitforLeft"), CultureInfo.InvariantCulture);
         }
         else
         {
@@ -285,7 +285,7 @@ public class DataManger {
         }
         if(node.HasAttribute("obstacleInitforRight"))
         {
-            model.rightPostion = float.Parse(node.GetAttribute("obstacleInitforRight"));
+            model.rightPostion = float.Parse(node.GetAttribute("obstacleInitforRight"), CultureInfo.InvariantCulture);
         }
         else
         {
@@ -716,7 +716,7 @@ public class DataManger {
         model.jewel = int.Parse(node.GetAttribute("jewel"));
         model.gift_coins = int.Parse(node.GetAttribute("gift_coins"));
         model.gift_jewel = int.Parse(node.GetAttribute("gift_jewel"));
-        model.dollar = float.Parse(node.GetAttribute("dollar"));
+        model.dollar = float.Parse(node.GetAttribute("dollar"), CultureInfo.InvariantCulture);
         model.rmb = int.Parse(node.GetAttribute("rmb"));
         model.id = node.GetAttribute("id");
         return model;

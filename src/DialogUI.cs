@@ -3,12 +3,13 @@ using UnityEngine;
 public class DialogUI : MonoBehaviour {
 	
 	public void ShowDialogUI(string content){
+		StopAllCoroutines();
 		StartCoroutine(ShowDialog(content));
 	}
 	
 	/// <summary>
-	/// Each call starts its own coroutine; overlapping calls share one child, so an earlier one can
-	/// hide a newer message early.
+	/// Each call starts its own coroutine after stopping the one before, so a newer message stays
+	/// its full two seconds on the shared child.
 	/// </summary>
 	System.Collections.IEnumerator ShowDialog(string content)
 	{

@@ -1556,10 +1556,14 @@ public class HomepageUI : MonoBehaviour
         {
             case "blackList":
                 blackList.SetActive(true);
+                blacklist_scene.SetActive(true);
 
                 blackList.transform.FindChild("Title_Top_Bg").FindChild("Label").GetComponent<UILabel>().text = StringConfig.BlackList_TitleTop;
                 blackList.transform.FindChild("BlackList_DescTitle").GetComponent<UILabel>().text = StringConfig.BlackList_Reward;
                 blackList.transform.FindChild("BlackList_DescTitle").FindChild("Desc_Label").GetComponent<UILabel>().text = StringConfig.BlackList_Desc;
+                blackList.transform.FindChild("BlackList_DescTitle").FindChild("Desc_Label2").GetComponent<UILabel>().text = StringConfig.BlackList_Desc2;
+                blackList.transform.FindChild("BlackList_DescTitle").FindChild("Desc_Label3").GetComponent<UILabel>().text = StringConfig.BlackList_Desc3;
+                blackList.transform.FindChild("BlackList_DescTitle").FindChild("Desc_Label4").GetComponent<UILabel>().text = StringConfig.BlackList_Desc4;
 
                 blackListView(4, bossModel[4], blacklist_scene.transform.FindChild("BlackList").FindChild("List1_Bg").gameObject, blacklist_scene.transform.FindChild("BlackList").FindChild("List1_Bg").transform.FindChild("Win_Bg").gameObject, blacklist_scene.transform.FindChild("BlackList").FindChild("List1_Bg").transform.FindChild("Challenge1_Button").gameObject);
                 blackListView(3, bossModel[3], blacklist_scene.transform.FindChild("BlackList").FindChild("List2_Bg").gameObject, blacklist_scene.transform.FindChild("BlackList").FindChild("List2_Bg").transform.FindChild("Win_Bg").gameObject, blacklist_scene.transform.FindChild("BlackList").FindChild("List2_Bg").transform.FindChild("Challenge2_Button").gameObject);
@@ -1610,14 +1614,14 @@ public class HomepageUI : MonoBehaviour
                 homepageLiftOutAnim();
                 break;
             case "strongthen":
-                strongthen.SetActive(true);
+                strongthen_scene.SetActive(true);
                 strongthenPanel.SetActive(true);
                 Config.strongthen_enter = true;
 
-                TweenRotation.Begin(beforeRotation(blackList, 0, -110, 0), time, Quaternion.Euler(0, -0.1f, 0));
-                TweenPosition.Begin(blackList, time, new Vector3(102, -35, -100));
-                TweenRotation.Begin(beforeRotation(blacklist_scene, 0, -110, 0), time, Quaternion.Euler(0, -0.1f, 0));
-                TweenPosition.Begin(blacklist_scene, time, new Vector3(-215, -60, 450));
+                TweenRotation.Begin(beforeRotation(strongthen_scene, 0, -110, 0), time, Quaternion.Euler(0, -0.1f, 0));
+                TweenPosition.Begin(strongthen_scene, time, new Vector3(102, -35, -100));
+                TweenRotation.Begin(beforeRotation(strongthenPanel, 0, -110, 0), time, Quaternion.Euler(0, -0.1f, 0));
+                TweenPosition.Begin(strongthenPanel, time, new Vector3(-215, -60, 450));
                 StartCoroutine(Change(strongthenPanel.transform.FindChild("Strongthen"), time));
                 homepageLiftOutAnim();
                 break;

@@ -1710,12 +1710,12 @@ public class PlaySceneUI : MonoBehaviour
 			gift.SetActive(false);
 			if(GameStatus.GetSoundStatus())
 			{
-				stop_sound.transform.FindChild("Background").GetComponent<UISprite>().spriteName = "stop_sound_on";
+				stop_sound.transform.FindChild("Background").GetComponent<UISprite>().spriteName = "stop_sound_off";
 				GameStatus.SetSoundStatus(false);
 			}
 			else
 			{
-				stop_sound.transform.FindChild("Background").GetComponent<UISprite>().spriteName = "stop_sound_off";
+				stop_sound.transform.FindChild("Background").GetComponent<UISprite>().spriteName = "stop_sound_on";
 				GameStatus.SetSoundStatus(true);
 			}
 			TweenScale.Begin(stop_Bg,time,new Vector3(1,0,1));

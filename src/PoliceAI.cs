@@ -76,12 +76,12 @@ public class PoliceAI : MonoBehaviour
     {
         if (policeObjs != null)
         {
-            // Cars are destroyed but policeObjs is never cleared, so later calls revisit destroyed
-            // entries and the exit follows the oldest list tail.
+            // The cars are destroyed and the list cleared, so the next chase starts from none.
             for (int i = 0; i < policeObjs.Count; i++)
             {
                 Destroy(policeObjs[i]);
             }
+            policeObjs.Clear();
             policeExit.SetActive(false);
             GameObject lastObj = ComponentFactory.carManager.lastObj;
             lastObj.SetActive(false);

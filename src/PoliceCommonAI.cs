@@ -411,6 +411,8 @@ public class PoliceCommonAI : MonoBehaviour
             {
                 if ((col.gameObject.transform.position.x > (transform.position.x - 0.7f)) && (col.gameObject.transform.position.x < (transform.position.x + 0.7f)))
                 {
+                    // A car already exploding from an earlier hit is not counted or paid again.
+                    bool isFirstHit = !isBomb;
                     // Destroy is scheduled only when the manager still held this car, so a second
                     // hit cannot schedule it twice.
                     if (ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID()))
@@ -436,7 +438,7 @@ public class PoliceCommonAI : MonoBehaviour
                     randomRotationZ = UnityEngine.Random.Range(-1, 1);
                     isBomb = true;
                     bombTime = Time.time;
-                    if (col.gameObject.tag == ElementTag.Daodan.ToString())
+                    if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)
                     {
                         ComponentFactory.gamePlayModel.destoryCar += 1;
                         ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);
@@ -511,7 +513,8 @@ public class PoliceCommonAI : MonoBehaviour
         {
             //序号 4 :摩托车使用技能4时，也会瞬间碰上警车（特效为红色光的那个），原本正常轨迹的警车会叠满特效，消失
             transform.GetChild(0).gameObject.SetActive(true);
-            if (ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID()))
+            bool isReleased = ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID());
+            if (isReleased)
             {
                 Destroy(gameObject, 1f);
             }
@@ -519,8 +522,9 @@ public class PoliceCommonAI : MonoBehaviour
             {
                 transform.GetChild(0).gameObject.SetActive(false);
             }
-            // Bounty from this skill is paid only while the rider's Boss4 skill flag is set.
-            if (ComponentFactory.motoManager.motoControl.isUsedBoss4Skill)
+            // Bounty from this skill is paid only while the rider's Boss4 skill flag is set, and
+            // only for a car that this hit released, not one already destroyed and paid for.
+            if (ComponentFactory.motoManager.motoControl.isUsedBoss4Skill && isReleased)
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);
@@ -616,7 +620,9 @@ public class PoliceCommonAI : MonoBehaviour
            || col.gameObject.tag == ElementTag.MotoSkill.ToString())
         {
             // The projectile is removed before the Boss2Skill tag check below; only missiles, and
-            // MotoSkill with the Boss2 flag, earn bounty.
+            // MotoSkill with the Boss2 flag, earn bounty. A car already exploding from an earlier
+            // hit is not counted or paid again.
+            bool isFirstHit = !isBomb;
             Destroy(col.gameObject);
             if (ComponentFactory.carManager.DestoryCarCacheByID(gameObject.GetInstanceID()))
             {
@@ -639,7 +645,7 @@ public class PoliceCommonAI : MonoBehaviour
             bombTime = Time.time;
 
             ComponentFactory.soundEffect.Boom();
-            if (col.gameObject.tag == ElementTag.Daodan.ToString())
+            if (col.gameObject.tag == ElementTag.Daodan.ToString() && isFirstHit)
             {
                 ComponentFactory.gamePlayModel.destoryCar += 1;
                 ComponentFactory.gamePlayModel.bounty += ComponentFactory.rewardManger.CrashObstacles(carTag, true);

@@ -23,7 +23,7 @@ public class RewardManger : MonoBehaviour
     public int CrashObstacles(string rewardType, bool isAdd)
     {
         if (height < 350 * scalingY) height += postion_y;
-        else height *= scalingY;
+        else height = 100 * scalingY;
         RewardModel reward = DataManger.GetInstance().GetRewardInfo(rewardType);
         int target = Random.Range(reward.reward_min, reward.reward_max);
         GameObject rewardObj = Instantiate(rewardObject) as GameObject;

@@ -47,8 +47,8 @@ public class StaticGen : MonoBehaviour
 	void Update ()
 	{
 
-		// refrashTime is compared with time since the last spawn but also increases on every
-		// spawn, so the gaps between obstacles grow longer over a run.
+		// refrashTime is compared with the time since the last spawn, and is drawn again on every
+		// spawn.
 		if(Time.time-currentTime>refrashTime)
 		{
 			GenerateObstacle();
@@ -80,6 +80,6 @@ public class StaticGen : MonoBehaviour
 		}
 		// Spawns initDistance (100) ahead of the rider at a random x within the scene's bounds.
 		GameObject.Instantiate (gameObject, new Vector3 (posxIndex, gameObject.transform.position.y, curPos.z + initDistance), gameObject.transform.rotation);
-		refrashTime += Random.Range (obstacle.minTime, obstacle.maxTime);
+		refrashTime = Random.Range (obstacle.minTime, obstacle.maxTime);
 	}
 }

@@ -252,7 +252,7 @@ public class StringConfig {
 	//兑换码
 	public static string HasExchangeCode;
 	/// <summary>
-	/// Results for redeeming an exchange code. Only the Chinese branch assigns them.
+	/// Results for redeeming an exchange code.
 	/// </summary>
 	public static string NoExchangeCode1;
 	public static string NoExchangeCode2;
@@ -418,7 +418,6 @@ public class StringConfig {
 			
 			//SaveMe
 			SaveMe_Label="使用";
-			// SaveMe_description and SaveMe_cannel are assigned only in this branch.
 			SaveMe_description="您好，请问是否使用油箱X1，继续行驶？\n使用油箱后，可以获得一个神秘道具的帮助";
 			SaveMe_cannel="放 弃";
 			
@@ -634,7 +633,23 @@ public class StringConfig {
 			
 			//SaveMe
 			SaveMe_Label="SaveMe";
+			SaveMe_description="Use a Fuel Tank X1 to ride on?\nThe Fuel Tank also brings a mystery item.";
+			SaveMe_cannel="Give Up";
 			
+			//暂停界面
+			Stop_back="Exit";
+			Stop_again="Again";
+			Stop_resume="Resume";
+			Stop_sound="Music";
+			
+			//兑换码
+			HasExchangeCode="A code of this kind was already redeemed!";
+			NoExchangeCode1="Gold x3000, Missile x3, Magnetic System x1, Fuel Tank x1!";
+			NoExchangeCode2="Gold x3000, Missile x3, N2o System x1, Fuel Tank x1!";
+			NoExchangeCode3="Gold x5000, Missile x5, N2o System x2, Phantom System x1, Fuel Tank x1!";
+			NoExchangeCode4="Reward x300, Missile x3, Magnetic System x1, Fuel Tank x1!";
+			NoExchangeCode5="Reward x500, Missile x5, N2o System x1, Fuel Tank x1!";
+			NoMatchExchangeCode="Please enter a correct exchange code!";
 			
 			
 			//GamePlay

@@ -122,6 +122,11 @@ public class TaxiAI : MonoBehaviour {
             // The manager may overrule the chosen direction when another car already targets
             // nextX, so leftOrRight is reassigned after nextX is computed.
             leftOrRight=ComponentFactory.carManager.FindNextRepeatTaxi(nextX,this.transform.position, this.gameObject.GetInstanceID (),leftOrRight);
+            // Overruled to go straight, the car targets its own lane, so the turn completes there.
+            if (leftOrRight == -1)
+            {
+                nextX = this.transform.position.x;
+            }
 			// Records this car's target x so other cars can avoid the same lane; indexer
 			// assignment would also cover the add case, but the key test keeps one entry per car.
 			if (ComponentFactory.carManager.nextCacheDictionary.ContainsKey (this.gameObject.GetInstanceID ())) {
@@ -275,8 +280,7 @@ public class TaxiAI : MonoBehaviour {
             {
                 if (!turnCompleted)
                 {
-                    // For no turn, nextX still holds the previous target, so turnCompleted only
-                    // becomes true when x equals it exactly.
+                    // For no turn, nextX was set to the car's own x, so the turn completes here.
                     if (this.transform.position.x == nextX)
                     {
                         turnCompleted = true;

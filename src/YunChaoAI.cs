@@ -518,6 +518,11 @@
                     // The manager may override the chosen direction when another car already
                     // claims nextX, so leftOrRight is reassigned after nextX is computed.
                     leftOrRight = ComponentFactory.carManager.FindNextRepeatTaxi(nextX, transform.position, gameObject.GetInstanceID(), leftOrRight);
+                    // Overruled to go straight, the car targets its own lane, so the turn completes there.
+                    if (leftOrRight == -1)
+                    {
+                        nextX = transform.position.x;
+                    }
                     // This records this car's target lane under its instance ID so other cars can
                     // test against it. The key is updated in place because a car activates more
                     // than once.
@@ -613,9 +618,8 @@
                         //直行
                         if (!turnCompleted)
                         {
-                            // In the straight branch nextX keeps its last value, so this exact
-                            // float comparison may never hold. In that case turnCompleted stays
-                            // false and the timer cannot rearm the car.
+                            // In the straight branch nextX was set to the car's own x, so the
+                            // turn completes here and the timer can rearm the car.
                             if (transform.position.x == nextX)
                             {
                                 turnCompleted = true;

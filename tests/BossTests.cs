@@ -42,13 +42,14 @@ public class BossTests
 		Assert.NotNull(boss.GetComponent<Boss2Skill>());
 		Assert.NotNull(boss.transform.FindChild("BossTopTrigger").GetComponent<BossTopTrigger>());
 		Assert.Equal("烈焰车手", Play.Label("challenge_Boss/Sprite/Label"));
-		Play.Do("wait 5", "touch FrontHit Boss2_Lieyan(Clone)");
-		Assert.Equal("75", Play.Label("Tank_Label"));
 		for (int s = 0; s < 6; s++)
 		{
 			Play.Do("wait 10");
 			Assert.InRange(int.Parse(Play.Label("distance_Label")), -100, 100);
 		}
+		PlaceBoss(boss, 10);
+		Play.Do("touch FrontHit Boss2_Lieyan(Clone)");
+		Assert.Equal("75", Play.Label("Tank_Label"));
 	}
 
 	[Fact]
@@ -75,14 +76,14 @@ public class BossTests
 		PlaceBoss(boss, 150);
 		Assert.Equal(limit * 0.85f, ai.limitSpeed, 3);
 		Assert.True(boss.GetComponent<BoxCollider>().isTrigger);
-		// 60..100 ahead: slowed further on every frame.
+		// 60..100 ahead: eased off to 85 % and held there, riding at 85 % of that.
 		PlaceBoss(boss, 70);
-		float slowed = ai.limitSpeed;
-		Play.Do("wait 0.02");
-		Assert.Equal(slowed * 0.85f, ai.limitSpeed, 3);
+		Play.Do("wait 0.1");
+		Assert.Equal(limit * 0.85f, ai.limitSpeed, 3);
+		Assert.Equal(limit * 0.85f * 0.85f, ai.currentSpeed, 1);
 		Assert.False(boss.GetComponent<BoxCollider>().isTrigger);
 		// Behind: after its wait it lifts its limit to 110 % and closes the gap.
-		PlaceBoss(boss, -30);
+		PlaceBoss(boss, -100);
 		Play.Do("wait 5");
 		Assert.Equal(limit * 1.1f, ai.limitSpeed, 3);
 		float behind = Gap(boss);

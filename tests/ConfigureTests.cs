@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -97,7 +98,11 @@ public class ConfigureTests
 	{
 		Play.Start();
 		GameStatus.UnLockMoto(2);
-		ToGarage();
+		// Where the decimal separator is a comma, the bike's stats read the same (25.25 × 5).
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { ToGarage(); } finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal("126", Play.Label("SpeedValue"));
 		Assert.Equal("Choose_Left_Button does not take clicks now\n", Play.Do("click Choose_Left_Button"));
 		Play.Do("click Choose_Right_Button");
 		Assert.Equal("路霸", Play.Label("title_Down/motoName_Label"));

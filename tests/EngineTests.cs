@@ -116,6 +116,11 @@ public class EngineTests
 		Play.Do("wait 0.1", "touch daodan(Clone) Copcar(Clone)/Copcar");
 		Assert.False(police.transform.FindChild("Copcar").GetComponent<PoliceTrigger>().enabled);
 		Assert.NotNull(Player.Active("baozha(Clone)"));
+		Assert.Equal(1, ComponentFactory.gamePlayModel.destoryCar);
+		// A second missile into the exploding police car counts and pays nothing more.
+		ComponentFactory.motoManager.motoControl.StartDaoDan();
+		Play.Do("wait 0.02", "touch daodan(Clone) Copcar(Clone)/Copcar");
+		Assert.Equal(1, ComponentFactory.gamePlayModel.destoryCar);
 		Assert.False(ComponentFactory.carManager.isPause);
 		Play.Do("touch ManLeadAndMoto1(Clone) Copcar(Clone)/Copcar");
 		Assert.True(ComponentFactory.carManager.isPause);

@@ -109,8 +109,10 @@ public class HomeTests
 		Assert.False(Shown("blackList"));
 		GameData.SetBool("NewGift", true);
 		GameStatus.ChangeBlackListStatus(4, 2);
-		Play.Do("click CloseNovicePackage", "wait 1", "click Blacklist_Button", "wait 1");
+		// Opened while another panel is open, the list waits for it to close and then shows in full.
+		Play.Do("click CloseNovicePackage", "wait 1", "click Strongthen_Button", "wait 1", "click Blacklist_Button", "wait 1");
 		Assert.Equal("飓风车手", Play.Label("List1_Bg/BossName_Label"));
+		Assert.Equal(StringConfig.BlackList_Desc2, Play.Label("BlackList_DescTitle/Desc_Label2"));
 		Assert.Equal("30000", Play.Label("List5_Bg/BountyNum_Label"));
 		Assert.True(Shown("List1_Bg/Win_Bg"));
 		Assert.False(Shown("List2_Bg/Win_Bg"));
@@ -203,6 +205,8 @@ public class HomeTests
 		Play.Do("click Item0/Receive_Button1");
 		Assert.Equal(1000, Gold);
 		Assert.Equal("获得金币x1000", Dialog);
+		Assert.EndsWith("does not take clicks now\n", Play.Do("click Item0/Receive_Button1"));
+		Assert.Equal(1000, Gold);
 		Assert.False(Shown("Number"));
 		Assert.Contains("NewGiftisReceive\t1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
 	}
@@ -219,6 +223,9 @@ public class HomeTests
 		Assert.Equal("4000", Play.Label("StrongthenItem0/Sprite_GoldBg/Label_Num"));
 		Assert.Equal("金币收益增加5%", Play.Label("StrongthenItem0/Label_Desc"));
 		Assert.True(GameData.GetBool("FirstStrengthen"));
+		// Opened while another panel is open, the upgrade panel waits for it to close, then shows.
+		Play.Do("click Achievement_Button", "wait 1", "click Strongthen_Button", "wait 1");
+		Assert.Equal("4000", Play.Label("StrongthenItem0/Sprite_GoldBg/Label_Num"));
 	}
 
 	[Fact]

@@ -138,6 +138,50 @@ public class RaceRulesTests
 		Hit("BackHit", Cars()[1]);
 		Assert.InRange(Num("KM_Label"), 64, 65);
 		Assert.Equal(2, Config.hitCount);
+		// Static obstacles come every 15 to 30 s (ObstacleConfig): each gap is drawn anew.
+		StaticGen obstacles = Engine.Objects.First(o => o.name == "StaticGen").GetComponent<StaticGen>();
+		FieldInfo spawned = typeof(StaticGen).GetField("currentTime", BindingFlags.NonPublic | BindingFlags.Instance);
+		for (int i = 0; i < 2; i++)
+		{
+			object last = spawned.GetValue(obstacles);
+			Until(() => !spawned.GetValue(obstacles).Equals(last), 0.5f);
+			Assert.InRange((int)typeof(StaticGen).GetField("refrashTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obstacles), 15, 29);
+		}
+	}
+
+	/// <summary>A car of that prefab on the road at x, z, held in the traffic cache under its category, with its AI if one is given.</summary>
+	static GameObject Put(string prefab, string category, float x, float z, Type ai = null)
+	{
+		GameObject car = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Cars/" + prefab), new Vector3(x, 0, z), Quaternion.Euler(0, 180, 0));
+		if (ai != null) ai.GetField("carTag").SetValue(car.AddComponent(ai), category);
+		var cache = (System.Collections.Generic.Dictionary<int, GameObjectConfig>)typeof(CarManager).GetField("carCacheDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ComponentFactory.carManager);
+		cache.Add(car.GetInstanceID(), new GameObjectConfig { gameObject = car, isUsed = true, category = category });
+		return car;
+	}
+
+	[Fact]
+	public void TrafficSpacesAndTurnsAroundABusAndAnOverruledCarGoesStraight()
+	{
+		Play.Start();
+		Race();
+		CarManager cars = ComponentFactory.carManager;
+		float z = ComponentFactory.motoManager.motoControl.GetCurPosition().z + 3000;
+		GameObject bus = Put("Bus", "Bus", 2.5f, z, typeof(BusAI));
+		// The next car is spaced a long vehicle's gap behind a bus that was spawned last.
+		int[] gap = (int[])typeof(CarManager).GetField("carLength", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cars);
+		Vector3 next = (Vector3)typeof(CarManager).GetMethod("GetCarVector", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cars, new object[] { "SmallCar", 0f, bus });
+		Assert.Equal(z + gap[2] + gap[0] * 0.5f, next.z);
+		// A car beside the bus turns away from it; from the outer lane, with the bus inside, it may not turn at all.
+		Assert.Equal(1, cars.FindIsRepeatForCommon(z - 2, z + 1, 0, "SmallCar", 0));
+		Assert.Equal(-1, cars.FindIsRepeatForCommon(z - 2, z + 1, 5, "SmallCar", 0));
+		cars.nextCacheDictionary[bus.GetInstanceID()] = 2.5f;
+		Assert.True(cars.FindIsPepeatForCommonNext(z - 2, z + 1, 0, 2, "SmallCar", 0));
+		// A taxi in the outer lane must turn inward, but another taxi already heads there: it goes straight, and that turn is done.
+		cars.nextCacheDictionary[Put("TaxiCar", "Taxi", 5, z + 500).GetInstanceID()] = 2.5f;
+		TaxiAI taxi = Put("TaxiCar", "Taxi", 5, z + 501, typeof(TaxiAI)).GetComponent<TaxiAI>();
+		Play.Do("wait 0.1");
+		Assert.True(taxi.turnCompleted);
+		Assert.Equal(5f, taxi.transform.position.x);
 	}
 
 	[Fact]
@@ -192,6 +236,16 @@ public class RaceRulesTests
 		Assert.NotEqual(m, Play.Label("M_Num_Label"));
 		Assert.Null(Player.Active("stop_Bg"));
 		Assert.Null(Player.Active("GasGift"));
+		// In English the pause buttons are labelled too; the sound switch shows the new state.
+		Play.Start();
+		Config.language = "en";
+		StringConfig.language(Config.language);
+		Race();
+		Play.Do("wait 2", "click Stop_Button", "wait 1");
+		Assert.Equal("Resume", Play.Label("Stop_GoOn_Button/Label"));
+		Assert.Equal("Music", Play.Label("Stop_Sound_Button/Label"));
+		Play.Do("click Stop_Sound_Button");
+		Assert.Equal("stop_sound_off", Player.Active("Stop_Sound_Button/Background").GetComponent<UISprite>().spriteName);
 	}
 
 	[Fact]
@@ -276,7 +330,7 @@ public class RaceRulesTests
 		foreach (ItemType item in new[] { ItemType.Aim, ItemType.N2o, ItemType.Phantom }) GameStatus.AddItemNum(item, 1);
 		Race();
 		Special("randomDistance", "randomValue", "Copcar");
-		Play.Do("touch Copcar " + Bike, "click Item3_Button", "wait 0.1", "touch PolicecObstacle1(Clone)/luzhang daodan(Clone)");
+		Play.Do("touch Copcar " + Bike, "click Item3_Button", "wait 0.5", "touch PolicecObstacle1(Clone)/luzhang daodan(Clone)");
 		int bounty = Num("Bounty_Label");
 		Assert.InRange(bounty, 10, 20);
 		Assert.Null(Player.Active("daodan(Clone)"));

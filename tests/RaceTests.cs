@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -149,9 +150,10 @@ public class RaceTests
 	public void C9_AMissileUsesAnItemAndWithNoneLeftTheGameOffersToBuy()
 	{
 		Race(1, 1);
-		Play.Do("wait 10", "click Item3_Button");
+		Play.Do("wait 10", "click Item3_Button", "wait 0.02");
 		Assert.Equal("0", Play.Label("playitem3/Label"));
-		Assert.NotNull(Player.Active("daodan(Clone)"));
+		// It first runs 4 faster than the bike, and launches only 5 ahead of where it appeared.
+		Assert.InRange(Player.Active("daodan(Clone)").GetComponent<Rigidbody>().velocity.z, Moto.currentSpeed + 3.5f, Moto.currentSpeed + 4.5f);
 		Play.Do("wait 10", "click Item3_Button");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.NotNull(Player.Active("dialog_scene"));
@@ -194,9 +196,21 @@ public class RaceTests
 		Play.Do("wait 10");
 		Assert.True(Engine.Objects.Count(o => o.tag == "Car") >= 4);
 		Play.Do("click Item3_Button");
-		Touch("daodan(Clone)", Car());
+		string car = Car();
+		Touch("daodan(Clone)", car);
 		Assert.Equal(1, Run.destoryCar);
 		Assert.NotEqual("0", Play.Label("Bounty_Label"));
+		// A second missile into the exploding wreck pays nothing more.
+		string bounty = Play.Label("Bounty_Label");
+		Moto.StartDaoDan();
+		Touch("daodan(Clone)", car);
+		Assert.Equal(1, Run.destoryCar);
+		Assert.Equal(bounty, Play.Label("Bounty_Label"));
+		// Reward labels stack down the screen and start again at the top once the column is full.
+		RewardManger rewards = ComponentFactory.rewardManger;
+		float[] rows = Enumerable.Range(0, 6).Select(i => { rewards.CrashObstacles("SmallCar", true); return rewards.transform.GetChild(rewards.transform.childCount - 1).localPosition.y; }).ToArray();
+		int lowest = Array.IndexOf(rows, rows.Min());
+		Assert.True(rows[lowest + 1] > rows[0], string.Join(" ", rows));
 	}
 
 	[Fact]
@@ -266,6 +280,14 @@ public class RaceTests
 			Assert.Equal(1, Run.destoryCar);
 			Assert.True(Run.bounty > 0);
 		}
+		// The burning ground pays nothing for a car that a missile has already wrecked.
+		Race(7);
+		Play.Do("wait 45", "click Skill_Button", "wait 1");
+		string car = Car();
+		Moto.StartDaoDan();
+		Touch("daodan(Clone)", car);
+		Touch("Boss4_Ground(Clone)", car);
+		Assert.Equal(1, Run.destoryCar);
 	}
 
 	[Fact]
