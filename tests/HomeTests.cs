@@ -225,6 +225,7 @@ public class HomeTests
 		Assert.True(GameData.GetBool("FirstStrengthen"));
 		// Opened while another panel is open, the upgrade panel waits for it to close, then shows.
 		Play.Do("click Achievement_Button", "wait 1", "click Strongthen_Button", "wait 1");
+		Assert.True(Shown("strongthen_scene"));
 		Assert.Equal("4000", Play.Label("StrongthenItem0/Sprite_GoldBg/Label_Num"));
 	}
 
