@@ -363,7 +363,7 @@ public class BusAI : MonoBehaviour
         // destroyed cars and bounty.
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.name == "BossAndMoto3(Clone)")
         {
-            // A car already exploding from an earlier hit is not counted or paid again.
+            // A bus already exploding from an earlier hit is not counted or paid again.
             bool isFirstHit = !isBomb;
             //通知车辆缓存
             if (ComponentFactory.carManager.DestorySpecialCacheByID(gameObject.GetInstanceID()))
@@ -521,7 +521,7 @@ public class BusAI : MonoBehaviour
         // bus.
         if (col.gameObject.tag == ElementTag.Daodan.ToString() || col.gameObject.tag == ElementTag.Boss2Skill.ToString()||col.gameObject.tag==ElementTag.MotoSkill.ToString())
         {
-            // A car already exploding from an earlier hit is not counted or paid again.
+            // A bus already exploding from an earlier hit is not counted or paid again.
             bool isFirstHit = !isBomb;
             //销毁魔法球
             GameObject.Destroy(col.gameObject);
