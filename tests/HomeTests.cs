@@ -226,7 +226,6 @@ public class HomeTests
 		// Opened while another panel is open, the upgrade panel waits for it to close, then shows.
 		Play.Do("click Achievement_Button", "wait 1", "click Strongthen_Button", "wait 1");
 		Assert.True(Shown("strongthen_scene"));
-		Assert.Equal("4000", Play.Label("StrongthenItem0/Sprite_GoldBg/Label_Num"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -154,7 +155,7 @@ public class RaceRulesTests
 	{
 		GameObject car = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Cars/" + prefab), new Vector3(x, 0, z), Quaternion.Euler(0, 180, 0));
 		if (ai != null) ai.GetField("carTag").SetValue(car.AddComponent(ai), category);
-		var cache = (System.Collections.Generic.Dictionary<int, GameObjectConfig>)typeof(CarManager).GetField("carCacheDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ComponentFactory.carManager);
+		var cache = (Dictionary<int, GameObjectConfig>)typeof(CarManager).GetField("carCacheDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ComponentFactory.carManager);
 		cache.Add(car.GetInstanceID(), new GameObjectConfig { gameObject = car, isUsed = true, category = category });
 		return car;
 	}
